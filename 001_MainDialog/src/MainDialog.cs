@@ -137,7 +137,7 @@ namespace Main_Dialog {
 			menu_1.Extentions_File = ".Max";
 			menu_1.Extentions_Pic = ".jpg";
 			menu_1.NumericPage = pages1;
-			menu_1.CreateMenu(null, Mainroot + "/files/Objects", 0);
+			menu_1.CreateMenu(null, Mainroot + "/Files/Objects", 0);
 			objects_menu = menu_1.contex_menu;
 
 
@@ -155,7 +155,7 @@ namespace Main_Dialog {
 			menu_2.Extentions_File = ".Mat";
 			menu_2.Extentions_Pic = ".jpg";
 			menu_2.NumericPage = pages1;
-			menu_2.CreateMenu(null, Mainroot + "/files/Materials", 0);
+			menu_2.CreateMenu(null, Mainroot + "/Files/Materials", 0);
 			materials_menu = menu_2.contex_menu;
 
 			Create_Menu menu_3 = new Create_Menu();
@@ -172,7 +172,7 @@ namespace Main_Dialog {
 			menu_3.Extentions_File = ".JPG|.TIF|.PNG|.BMP|.GIF";
 			menu_3.Extentions_Pic = ".jpg";
 			menu_3.NumericPage = pages1;
-			menu_3.CreateMenu(null, Mainroot + "/files/Textures", 0);
+			menu_3.CreateMenu(null, Mainroot + "/Files/Textures", 0);
 			textures_menu = menu_3.contex_menu;
 
 			Create_Menu menu_4 = new Create_Menu();
@@ -189,7 +189,7 @@ namespace Main_Dialog {
 			menu_4.Extentions_File = ".HDR";
 			menu_4.Extentions_Pic = ".jpg";
 			menu_4.NumericPage = pages1;
-			menu_4.CreateMenu(null, Mainroot + "/files/HDRI", 0);
+			menu_4.CreateMenu(null, Mainroot + "/Files/HDRI", 0);
 			hdri_menu = menu_4.contex_menu;
 
 			Create_Menu menu_5 = new Create_Menu();
@@ -206,7 +206,7 @@ namespace Main_Dialog {
 			menu_5.Extentions_File = ".mse|.ms";
 			menu_5.Extentions_Pic = ".jpg";
 			menu_5.NumericPage = pages1;
-			menu_5.CreateMenu(null, Mainroot + "/files/Extended", 0);
+			menu_5.CreateMenu(null, Mainroot + "/Files/Extended", 0);
 			functions_menu = menu_5.contex_menu;
 
 			Create_Menu menu_6 = new Create_Menu();
@@ -223,7 +223,7 @@ namespace Main_Dialog {
 			menu_6.Extentions_File = ".ies";
 			menu_6.Extentions_Pic = ".jpg";
 			menu_6.NumericPage = pages1;
-			menu_6.CreateMenu(null, Mainroot + "/files/Lights", 0);
+			menu_6.CreateMenu(null, Mainroot + "/Files/Lights", 0);
 			Light_menu = menu_6.contex_menu;
 
 			Create_Menu menu_7 = new Create_Menu();
@@ -240,7 +240,7 @@ namespace Main_Dialog {
 			menu_7.Extentions_File = ".Max";
 			menu_7.Extentions_Pic = ".jpg";
 			menu_7.NumericPage = pages1;
-			menu_7.CreateMenu(null, Mainroot + "/files/Max_Files", 0);
+			menu_7.CreateMenu(null, Mainroot + "/Files/Max_Files", 0);
 			_3dmax_menu = menu_7.contex_menu;
 		}
 
@@ -536,6 +536,7 @@ namespace Main_Dialog {
 		private void calc_pre_post() {
 
 			pre_menu = null;
+			next_menu = null;
 			pre_find = false;
 			next_find = false;
 			// Only categories 1 to 6 are scanned here.
@@ -1383,7 +1384,6 @@ namespace Main_Dialog {
 			this.textBox1.Name = "textBox1";
 			this.textBox1.Size = new Size(90, 20);
 			this.textBox1.TabIndex = 13;
-			this.textBox1.Visible = false;
 			this.textBox1.TextChanged += new EventHandler(this.textBox1_TextChanged);
 			this.textBox1.KeyUp += new KeyEventHandler(this.textBox1_KeyUp);
 			// 

@@ -69,12 +69,13 @@ namespace Main_Dialog.Classess
             return tx;
         }
         /// <summary>
-        /// Returns the last two segments of clicker_path, e.g. "C:\Lib\Objects\Chairs" gives
-        /// "Objects\Chairs". Throws if the path has fewer than two segments.
+        /// Returns the last two segments of clicker_path, split on '\' and '/', e.g.
+        /// "C:\Lib\Objects\Chairs" gives "Objects\Chairs". Throws if the path has fewer than two
+        /// segments.
         /// </summary>
         string pathSpliter()
         {
-            string[] splitedPath = clicker_path.Split(new char[] { '\\' }, StringSplitOptions.RemoveEmptyEntries);
+            string[] splitedPath = clicker_path.Split(new char[] { '\\', '/' }, StringSplitOptions.RemoveEmptyEntries);
             return splitedPath[splitedPath.Length - 2] + "\\" + splitedPath[splitedPath.Length - 1];
         }
 
@@ -262,9 +263,9 @@ namespace Main_Dialog.Classess
                     {
                         Directory.CreateDirectory(clicker_path + "/File");
 
-                        // This uses this.SelectedItem (0 or 1), unlike the listing branch, which
-                        // tests variables.SelectedItem (1 or 2).
-                        if (variables.Renderer == 2 && (SelectedItem == 0 || SelectedItem == 1))
+                        // Objects and materials (1 or 2) get a Corona folder, as in the listing
+                        // branch.
+                        if (variables.Renderer == 2 && (SelectedItem == 1 || SelectedItem == 2))
                         {
                             Directory.CreateDirectory(clicker_path + "/CORONA_File");
                         }

@@ -357,6 +357,8 @@ namespace Main_Dialog.Classess
                             }
                             bb.Location = new System.Drawing.Point(0, but * 120);
                             correct_path(but_path, bb);
+                            bb.fullpath = Mainroot + "/Files" + but_path[0];
+                            bb.btn_new_name = "";
                             bb.btn_num = (but + 1).ToString();
                             bb.State = State;
                             bb.mat_slots = mat_slots;
@@ -391,8 +393,7 @@ namespace Main_Dialog.Classess
         /// <summary>
         /// Starts a background colour search under path. It is ignored while a search is running or
         /// when path has 2 characters or fewer. If at most one thumbnail is found the worker never
-        /// starts, and back_working stays true and the progress bar stays visible, so later calls
-        /// do nothing.
+        /// starts, and the state is left as a finished search leaves it.
         /// </summary>
         public void color_searcher(Color col, ProgressBar progress, bool mat, bool text, string path)
         {
@@ -422,6 +423,11 @@ namespace Main_Dialog.Classess
                     worker.WorkerSupportsCancellation = true;
                     worker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(searcher_completed);
                     worker.RunWorkerAsync();
+                }
+                else
+                {
+                    back_working = false;
+                    pgrs.Visible = false;
                 }
 
             }
@@ -565,6 +571,7 @@ namespace Main_Dialog.Classess
                             bb.image_Big = Curr_dir + "pic\\" + fin.Name;
                             bb.file_path = picture;
                             bb.btn_name = fin.Name;
+                            bb.btn_new_name = "";
                             bb.State = state;
                             bb.big_Pic = big_pic;
                             bb.mat_slots = mat_slots;

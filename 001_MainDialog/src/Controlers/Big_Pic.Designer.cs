@@ -48,7 +48,9 @@ namespace Main_Dialog.Controlers
             this.Controls.Add(this.label_Size);
             this.Name = "Big_Pic";
             this.ShowInTaskbar = false;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.Text = "Big_Pic";
+            this.VisibleChanged += new System.EventHandler(this.Big_Pic_VisibleChanged);
             this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Big_Pic_FormClosing);
             ((System.ComponentModel.ISupportInitialize)(this.pic_box)).EndInit();
             this.ResumeLayout(false);

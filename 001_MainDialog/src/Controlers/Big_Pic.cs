@@ -46,6 +46,21 @@ namespace Main_Dialog.Controlers
             Visible = false;
         }
 
+        private void Big_Pic_VisibleChanged(object sender, System.EventArgs e)
+        {
+            // With the cursor within 20 px of the window horizontally, it moves to the middle of
+            // the other half of the screen, so it does not cover the tile under the cursor.
+            int screen = Screen.PrimaryScreen.Bounds.Width;
+            Point pos = PointToClient(Cursor.Position);
+            if (pos.X > -20 && pos.X < Width + 20)
+            {
+                if (Left > screen / 2)
+                    Left = screen / 4 - Width / 2;
+                else
+                    Left = 3 * screen / 4 - Width / 2;
+            }
+        }
+
         private void Big_Pic_FormClosing(object sender, FormClosingEventArgs e)
         {
             if (e.CloseReason == CloseReason.UserClosing)

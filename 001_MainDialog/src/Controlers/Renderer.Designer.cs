@@ -21,8 +21,6 @@ namespace Main_Dialog.Controlers
             // 
             // btn_vray
             // 
-            this.btn_vray.BackgroundImage = Main_Dialog.Properties.Resources.vray_T;
-            this.btn_vray.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.btn_vray.Location = new System.Drawing.Point(2, 2);
             this.btn_vray.Name = "btn_vray";
             this.btn_vray.Size = new System.Drawing.Size(60, 30);
@@ -31,8 +29,6 @@ namespace Main_Dialog.Controlers
             // 
             // btn_corona
             // 
-            this.btn_corona.BackgroundImage = Main_Dialog.Properties.Resources.Corona_T;
-            this.btn_corona.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Zoom;
             this.btn_corona.Location = new System.Drawing.Point(64, 2);
             this.btn_corona.Name = "btn_corona";
             this.btn_corona.Size = new System.Drawing.Size(60, 30);
