@@ -796,10 +796,10 @@ namespace Main_Dialog {
 						try {
 							Bitmap resize_bmp = resizer(file1.FullName, 500);
 							string name_ = remove(file1.Name, ".jpg|.png|.tif|.gif|.bmp");
-							resize_bmp.Save(variables.Fullpath + "\\Pic\\" + name_ + ".jpg", ImageFormat.Jpeg);
+							resize_bmp.Save(variables.Fullpath + "/Pic/" + name_ + ".jpg", ImageFormat.Jpeg);
 							// resizer disposes resize_bmp, so it must not be used after this line.
 							Bitmap bmp = resizer(resize_bmp, 100);
-							bmp.Save(variables.Fullpath + "\\SmallPic\\" + name_ + ".jpg", ImageFormat.Jpeg);
+							bmp.Save(variables.Fullpath + "/SmallPic/" + name_ + ".jpg", ImageFormat.Jpeg);
 							File.Copy(file1.FullName, variables.Fullpath + "\\File\\" + file1.Name);
 							resize_bmp.Dispose();
 						} catch { }
@@ -826,9 +826,9 @@ namespace Main_Dialog {
 						// computed from the .ies file.
 						Bitmap resize_bmp = web_picture.Calculator(file1.FullName, 500);
 						string name_ = remove(file1.Name, ".ies");
-						resize_bmp.Save(variables.Fullpath + "\\Pic\\" + name_ + ".jpg", ImageFormat.Jpeg);
+						resize_bmp.Save(variables.Fullpath + "/Pic/" + name_ + ".jpg", ImageFormat.Jpeg);
 						Bitmap bmp = resizer(resize_bmp, 100);
-						bmp.Save(variables.Fullpath + "\\SmallPic\\" + name_ + ".jpg", ImageFormat.Jpeg);
+						bmp.Save(variables.Fullpath + "/SmallPic/" + name_ + ".jpg", ImageFormat.Jpeg);
 						File.Copy(file1.FullName, variables.Fullpath + "\\File\\" + file1.Name);
 						resize_bmp.Dispose();
 					} catch { }
@@ -876,9 +876,9 @@ namespace Main_Dialog {
 						// (100, 210).
 						canvas.DrawString(name_, arial, blackBrush, (500 - textSize.Width) / 2, (500 - textSize.Height) / 2, format);
 						canvas.Dispose();
-						iconImage.Save(variables.Fullpath + "\\Pic\\" + name_ + ".jpg", ImageFormat.Jpeg);
+						iconImage.Save(variables.Fullpath + "/Pic/" + name_ + ".jpg", ImageFormat.Jpeg);
 						Bitmap bmp = resizer(iconImage, 100);
-						bmp.Save(variables.Fullpath + "\\SmallPic\\" + name_ + ".jpg", ImageFormat.Jpeg);
+						bmp.Save(variables.Fullpath + "/SmallPic/" + name_ + ".jpg", ImageFormat.Jpeg);
 						File.Copy(file1.FullName, variables.Fullpath + "\\File\\" + file1.Name);
 					} catch { }
 				}
@@ -920,9 +920,9 @@ namespace Main_Dialog {
 						SizeF textSize = canvas.MeasureString(name_, arial1);
 						canvas.DrawString(name_, arial1, blackBrush, (500 - textSize.Width) / 2, (500 - textSize.Height) / 2, format);
 						canvas.Dispose();
-						iconImage.Save(variables.Fullpath + "\\Pic\\" + name_ + ".jpg", ImageFormat.Jpeg);
+						iconImage.Save(variables.Fullpath + "/Pic/" + name_ + ".jpg", ImageFormat.Jpeg);
 						Bitmap bmp = resizer(iconImage, 100);
-						bmp.Save(variables.Fullpath + "\\SmallPic\\" + name_ + ".jpg", ImageFormat.Jpeg);
+						bmp.Save(variables.Fullpath + "/SmallPic/" + name_ + ".jpg", ImageFormat.Jpeg);
 						File.Copy(file1.FullName, variables.Fullpath + "\\File\\" + file1.Name);
 					} catch { }
 				}
