@@ -93,7 +93,7 @@ namespace CALRALOR
             }
             try
             {
-                Directory.CreateDirectory(index + "\\TIK3D");
+                Directory.CreateDirectory(index + "\\seldevio");
             }
             catch
             {

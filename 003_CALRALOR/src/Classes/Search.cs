@@ -47,8 +47,8 @@ namespace CALRALOR.Classes
                     {
                         if (search_value[t] == search_value[r])
                         {
-                            string[] path1 = search_buttons[r].Split(Convert.ToChar("?"), StringSplitOptions.RemoveEmptyEntries);
-                            string[] path2 = search_buttons[t].Split(Convert.ToChar("?"), StringSplitOptions.RemoveEmptyEntries);
+                            string[] path1 = search_buttons[r].Split(new[] { Convert.ToChar("?") }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] path2 = search_buttons[t].Split(new[] { Convert.ToChar("?") }, StringSplitOptions.RemoveEmptyEntries);
                             for (int i = 0; i < path2.Length; i++)
                             {
                                 if (!path1.Contains(path2[i]))
@@ -88,12 +88,12 @@ namespace CALRALOR.Classes
                         // Each stored entry is two lines: "keyword?translation" then a
                         // "?"-separated list of asset paths. Only the text before the first "?"
                         // becomes the keyword.
-                        search_value.Add(item_to_write.Split(Convert.ToChar("?"), StringSplitOptions.RemoveEmptyEntries)[0]);
+                        search_value.Add(item_to_write.Split(new[] { Convert.ToChar("?") }, StringSplitOptions.RemoveEmptyEntries)[0]);
                         try
                         {
                             // An entry with no translation part throws here and gets "" instead,
                             // so the three lists always stay the same length.
-                            search_translate.Add(item_to_write.Split(Convert.ToChar("?"), StringSplitOptions.RemoveEmptyEntries)[1]);
+                            search_translate.Add(item_to_write.Split(new[] { Convert.ToChar("?") }, StringSplitOptions.RemoveEmptyEntries)[1]);
                         }
                         catch
                         {
@@ -182,14 +182,14 @@ namespace CALRALOR.Classes
             List<string> result = new List<string>();
             List<int> result_cunter = new List<int>();
 
-            string[] words = value.ToUpper().Split(Convert.ToChar("+"), StringSplitOptions.RemoveEmptyEntries);
+            string[] words = value.ToUpper().Split(new[] { Convert.ToChar("+") }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < words.Length; i++)
             {
                 for (int r = 0; r < search_value.Count; r++)
                 {
                     // The translation field can hold several ">"-separated alternatives. Each one
                     // adds its own score.
-                    string[] path_2 = search_translate[r].ToUpper().Split(Convert.ToChar(">"), StringSplitOptions.RemoveEmptyEntries);
+                    string[] path_2 = search_translate[r].ToUpper().Split(new[] { Convert.ToChar(">") }, StringSplitOptions.RemoveEmptyEntries);
                     int persent = percentage(words[i], search_value[r]);                 
 
                     for (int t = 0; t < path_2.Length; t++)
@@ -200,7 +200,7 @@ namespace CALRALOR.Classes
                     // pull in assets. For example a single shared letter scores 1.
                     if (persent > 1)
                     {
-                        string[] path_1 = search_buttons[r].Split(Convert.ToChar("?"), StringSplitOptions.RemoveEmptyEntries);
+                        string[] path_1 = search_buttons[r].Split(new[] { Convert.ToChar("?") }, StringSplitOptions.RemoveEmptyEntries);
                         for (int t = 0; t < path_1.Length; t++)
                         {
                             int tim = result.FindIndex(x => x == path_1[t]);
@@ -427,13 +427,13 @@ namespace CALRALOR.Classes
         int menu_search(string val)
         {
             int persent = 0;
-            string[] words = val.Split(Convert.ToChar("+"), StringSplitOptions.RemoveEmptyEntries);
+            string[] words = val.Split(new[] { Convert.ToChar("+") }, StringSplitOptions.RemoveEmptyEntries);
             for (int r = 0; r < menu_list.Count; r++)
             {
                 int persent_2 = 0;
                 for (int t = 0; t < words.Length; t++)
                 {
-                    string[] words_menu = menu_list[r].Tag.ToString().Split(Convert.ToChar("/"), StringSplitOptions.RemoveEmptyEntries);
+                    string[] words_menu = menu_list[r].Tag.ToString().Split(new[] { Convert.ToChar("/") }, StringSplitOptions.RemoveEmptyEntries);
                     for (int i = 0; i < words_menu.Length; i++)
                     {
                         persent_2 = persent_2 + percentage(words[t], words_menu[i]);

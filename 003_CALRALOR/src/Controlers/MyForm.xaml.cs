@@ -122,7 +122,7 @@ namespace CALRALOR.Controlers
         
         private void taldabex_site_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            if (Properties.Settings.Default.Persian)
+            if (Properties.Settings.Default.language == 1)
             {
                 try { Process.Start("chrome.exe", "http://www.plugin-vendor.example/products/main/"); }
                 catch
@@ -160,7 +160,7 @@ namespace CALRALOR.Controlers
 
         private void Label_MouseUp(object sender, MouseButtonEventArgs e)
         {
-            if (Properties.Settings.Default.Persian)
+            if (Properties.Settings.Default.language == 1)
             {
                 try { Process.Start("chrome.exe", "http://plugin-vendor.example"); }
                 catch
@@ -205,7 +205,7 @@ namespace CALRALOR.Controlers
             txt2.Text = val;
             try
             {
-                if (Properties.Settings.Default.Persian)
+                if (Properties.Settings.Default.language == 1)
                 {
                     site.Content = "www.plugin-vendor.example";
                     BitmapSource bitmap = Imaging.CreateBitmapSourceFromHBitmap(Properties.Resources.installguide_web_2.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());

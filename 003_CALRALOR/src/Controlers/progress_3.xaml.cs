@@ -108,7 +108,7 @@ public event EventHandler DownloadCompleted;
 public string DownloadPath
 {
 get {
-return TempDownloadPath.Remove(TempDownloadPath.Length -4);
+return TempDownloadPath.Remove(TempDownloadPath.Length -5);
 }
 }
 
@@ -296,8 +296,8 @@ public void Download()
         {
             write_errors();
             this.end();
-            downloads++;
         }
+        downloads++;
         return;
 
     }

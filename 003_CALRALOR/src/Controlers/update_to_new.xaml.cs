@@ -2269,6 +2269,7 @@ namespace CALRALOR.Controlers
         void background_complete(object sender, RunWorkerCompletedEventArgs e)
         {
             CALRALOR.Properties.Settings.Default.update_me = false;
+            CALRALOR.Properties.Settings.Default.Save();
             try
             {
                 File.Create(vnpluginroot + "\\Programs\\Updated_3.txt");

@@ -45,7 +45,7 @@ namespace CALRALOR.Controlers.Login
 
         public void checker()
         {
-            List<string> buffer = load_info(CALRALOR.Properties.Settings.Default.PhoneNumber, CALRALOR.Properties.Settings.Default.Password);
+            List<string> buffer = load_info(CALRALOR.Properties.Settings.Default.PhoneNumber, Login_controler.UnprotectPassword(CALRALOR.Properties.Settings.Default.Password));
             if (buffer.Count > 0)
             {
                 if (buffer[0].ToUpper() == "TRUE")

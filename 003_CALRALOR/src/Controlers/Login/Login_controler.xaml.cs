@@ -48,7 +48,7 @@ namespace CALRALOR.Controlers.Login
         /// A stored value that is not valid base64 or cannot be decrypted for this user is returned
         /// unchanged instead of throwing.
         /// </summary>
-        private static string UnprotectPassword(string stored)
+        internal static string UnprotectPassword(string stored)
         {
             if (string.IsNullOrEmpty(stored)) return stored;
             try

@@ -1,10 +1,5 @@
  using System.Windows;
  using System.Windows.Controls;
- using CALRALOR.Controlers.Cambox;
- using CALRALOR.Controlers.Group_Manger;
- using CALRALOR.Controlers.Schedule;
- using CALRALOR.Image.Buttons;
- using VND.Class;
  using System.Diagnostics;
 
  namespace CALRALOR.Controlers.Login
