@@ -394,7 +394,7 @@ public class PanelJobsTests
     [Fact]
     public void The_renderer_dialog_switches_saves_and_reloads_only_on_a_change()
     {
-        using (Harness h = new Harness())
+        using (Harness h = new Harness(lib => Directory.CreateDirectory(lib.Root + "/Files/Materials/Empty")))
         {
             h.Item("objects_menu", "Objects/Chairs").PerformClick();
             PickRenderer(h, "btn_corona");
@@ -403,6 +403,9 @@ public class PanelJobsTests
             File.WriteAllText(h.Root + "/Files/Objects/Chairs/CORONA_File/CHAIR1.max", "");
             PickRenderer(h, "btn_corona");
             Assert.Empty(h.Tiles());
+            h.Item("materials_menu", "Materials/Empty").PerformClick();
+            Assert.True(Directory.Exists(h.Root + "/Files/Materials/Empty/CORONA_File"));
+            h.Item("objects_menu", "Objects/Chairs").PerformClick();
             PickRenderer(h, "btn_vray");
             Assert.Equal(1, Main_Dialog.Properties.Settings.Default.renderer);
             Assert.Equal(3, h.Tiles().Count);
