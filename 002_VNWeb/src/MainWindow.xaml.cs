@@ -33,10 +33,7 @@ namespace VN_Web
                 folder = find_folder();
             }
             if (folder == "")
-            {
-                label_folder.Content = "No VN Plugin folder";
                 return;
-            }
             files library = new files();
             library._readonly(folder);
             label_folder.Content = folder + "   " + library.files_count(0, folder) + " files";
