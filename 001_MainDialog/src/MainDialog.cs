@@ -632,6 +632,8 @@ namespace Main_Dialog {
 		}
 
 		public void RefreshButtons() {
+			pre_find = false;
+			next_find = false;
 			int test = variables.SelectedItem;
 			switch (test) {
 				case 1:

@@ -176,12 +176,22 @@ public class PanelJobsTests
     [Fact]
     public void Refresh_and_page_buttons_reload_the_current_leaf()
     {
-        using (Harness h = new Harness(Many))
+        Action<Harness> library = l =>
         {
-            h.Item("objects_menu", "Objects/Chairs").PerformClick();
-            File.WriteAllText(h.Root + "/Files/Objects/Chairs/File/CHAIR4.max", "");
+            Many(l);
+            l.Leaf("Materials/Stone", "SLATE.mat:Gray", "GRANITE.mat:Black");
+            l.Leaf("Materials/Glass", "CLEAR.mat:White", "FROST.mat:Silver");
+        };
+        using (Harness h = new Harness(library))
+        {
+            // Three leaves side by side: "previous" from the last one leaves the walk's flags set.
+            List<ToolStripMenuItem> leaves = Leaves(h.Item("materials_menu", "Materials"));
+            leaves[2].PerformClick();
+            h.Click("btnPre");
+            File.WriteAllText(leaves[1].Tag + "/File/NEW.mat", "");
             h.Click("button1");
-            Assert.Equal(4, h.Tiles().Count);
+            Assert.True(leaves[1].Checked);
+            Assert.Equal(3, h.Tiles().Count);
 
             h.Item("objects_menu", "Objects/Many").PerformClick();
             h.Get<Pages>("pages1").Controls.Cast<Button>().First(b => b.Text == "1").PerformClick();
