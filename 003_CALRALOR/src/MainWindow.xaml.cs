@@ -15,7 +15,7 @@ namespace CALRALOR
     {
         string vnpluginroot = "";
         Search search = new Search();
-        BIg_Pic_form big_pic = new BIg_Pic_form();
+        BIg_Pic_form big_pic;
         Publics variables = new Publics();
         Button_creator creator = new Button_creator();
         string category_path = "";
@@ -23,6 +23,7 @@ namespace CALRALOR
         public MainWindow()
         {
             InitializeComponent();
+            big_pic = new BIg_Pic_form();
         }
 
         private void Window_Loaded(object sender, RoutedEventArgs e)
@@ -158,13 +159,6 @@ namespace CALRALOR
             web.extention1 = ".max|.mat|.jpg|.png|.tif|.bmp|.hdr|.dwg|.ies|.ms|.mse";
             web.refresh();
             web.ShowDialog();
-        }
-
-        private void btn_update_Click(object sender, RoutedEventArgs e)
-        {
-            update_to_new update = new update_to_new();
-            update.vnpluginroot = vnpluginroot;
-            update.ShowDialog();
         }
     }
 }

@@ -700,7 +700,7 @@ namespace CALRALOR.Classes
                     max_files = max_files + files_counter(dr_2, 0);
                 }
                 // The background scan starts only when there are at least two previews; otherwise
-                // back_working stays true.
+                // the search ends at once, as a finished one does.
                 if (max_files>1)
                 {
                     BackgroundWorker background = new BackgroundWorker();
@@ -710,6 +710,10 @@ namespace CALRALOR.Classes
                     background.WorkerSupportsCancellation = true;
                     background.RunWorkerCompleted += new RunWorkerCompletedEventHandler(searcher_completed);
                     background.RunWorkerAsync();
+                }
+                else
+                {
+                    back_working = false;
                 }
             }
             
