@@ -50,11 +50,11 @@ namespace CALRALOR
             search.big_pic = big_pic;
             search.main_form = this;
 
-            creator.Vnpluginroot = vnpluginroot;
-            creator.Mid_panel = mid_panel;
-            creator.Download_panel = download_panel;
-            creator.Big_pic = big_pic;
-            creator.Main_form = this;
+            Button_creator.vnpluginroot = vnpluginroot;
+            Button_creator.mid_panel = mid_panel;
+            Button_creator.download_panel = download_panel;
+            Button_creator.big_pic = big_pic;
+            Button_creator.main_form = this;
 
             category_menu.Items.Clear();
             if (Directory.Exists(vnpluginroot + "/Files"))
@@ -95,7 +95,7 @@ namespace CALRALOR
             category_path = ((MenuItem)sender).Tag.ToString();
             label_folder.Content = category_path;
             variables.Searched = false;
-            creator.Folder = vnpluginroot + "/Files" + category_path;
+            Button_creator.folder = vnpluginroot + "/Files" + category_path;
             creator.Refresh_midd_panel();
         }
 

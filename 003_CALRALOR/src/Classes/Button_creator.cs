@@ -7,48 +7,17 @@ namespace CALRALOR.Classes
 {
     /// <summary>
     /// Fills the main window's mid panel with a Midd_button for each item (a file in File with its
-    /// SmallPic thumbnail) of the current category folder. All properties read and write static
-    /// fields, set by MainWindow's category menu, so a new Button_creator shows the same folder.
+    /// SmallPic thumbnail) of the current category folder. The fields are static and set by
+    /// MainWindow's category menu, so a new Button_creator shows the same folder.
     /// </summary>
     class Button_creator
     {
-        static string vnpluginroot = "";
-        static string folder = "";
-        static WrapPanel mid_panel;
-        static WrapPanel download_panel;
-        static BIg_Pic_form big_pic;
-        static MainWindow main_form;
-
-        public string Vnpluginroot
-        {
-            get { return vnpluginroot; }
-            set { vnpluginroot = value; }
-        }
-        public string Folder
-        {
-            get { return folder; }
-            set { folder = value; }
-        }
-        public WrapPanel Mid_panel
-        {
-            get { return mid_panel; }
-            set { mid_panel = value; }
-        }
-        public WrapPanel Download_panel
-        {
-            get { return download_panel; }
-            set { download_panel = value; }
-        }
-        public BIg_Pic_form Big_pic
-        {
-            get { return big_pic; }
-            set { big_pic = value; }
-        }
-        public MainWindow Main_form
-        {
-            get { return main_form; }
-            set { main_form = value; }
-        }
+        public static string vnpluginroot = "";
+        public static string folder = "";
+        public static WrapPanel mid_panel;
+        public static WrapPanel download_panel;
+        public static BIg_Pic_form big_pic;
+        public static MainWindow main_form;
 
         public void Refresh_midd_panel()
         {
