@@ -394,6 +394,36 @@ public class PanelJobsTests
         }
     }
 
+    [Fact]
+    public void The_colour_search_takes_near_hues_and_tinted_greys_and_passes_an_unreadable_thumbnail()
+    {
+        using (Harness h = new Harness(lib =>
+        {
+            lib.Leaf("Objects/Broken", "GOOD.max:Red");
+            lib.Leaf("Objects/Reds", "RED1.max:Crimson", "RED2.max:OrangeRed");
+            lib.Leaf("Objects/Greys", "GREY1.max:Gray", "GREY2.max:Gray");
+            Harness.Picture(lib.Root + "/Files/Objects/Greys/SmallPic/GREY1.jpg", Color.FromArgb(140, 128, 128), 100, 75);
+            Harness.Picture(lib.Root + "/Files/Objects/Greys/SmallPic/GREY2.jpg", Color.FromArgb(128, 128, 140), 100, 75);
+        }))
+        {
+            ProgressBar progress = h.Get<ProgressBar>("progressBar1");
+            Func<string, Color, List<string>> search = (leaf, color) =>
+            {
+                if (leaf != null) h.Item("objects_menu", leaf).PerformClick();
+                Harness.PickColor(color, () => h.Click("btn_color_search"));
+                Harness.Until(() => !progress.Visible);
+                return h.Tiles().Select(t => t.btn_name).OrderBy(n => n).ToList();
+            };
+            h.Item("objects_menu", "Objects/Broken").PerformClick();
+            File.WriteAllText(h.Root + "/Files/Objects/Broken/SmallPic/BAD.jpg", "not a picture");
+            search(null, Color.Red);
+            List<string> reds = search("Objects/Reds", Color.Red);
+            Assert.Contains("RED1.jpg", reds);
+            Assert.Contains("RED2.jpg", reds);
+            Assert.Equal(new[] { "GREY1.jpg", "GREY2.jpg" }, search("Objects/Greys", Color.Gray));
+        }
+    }
+
     static void PickRenderer(Harness h, string button)
     {
         Harness.Raise(h.Get<Button>("btn_vray"), "OnMouseClick", new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));

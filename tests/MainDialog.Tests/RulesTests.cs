@@ -51,11 +51,12 @@ public class RulesTests
         try
         {
             Directory.CreateDirectory(search.Mainroot + "/Programs");
-            File.WriteAllText(search.Mainroot + "/Programs/web_search_3.txt", "head\nhead\nred?rot>rouge\nA??B\nchair\nB?C\n");
+            File.WriteAllText(search.Mainroot + "/Programs/web_search_3.txt", "head\nhead\nred?rot>rouge\nA??B\nchair\nB?C\nlamp\n");
             search.read_from_file();
-            Assert.Equal(new[] { "red", "chair" }, search.Search_Value);
-            Assert.Equal(new[] { "rot>rouge", "" }, translations);
-            Assert.Equal(new[] { "A?B", "B?C" }, search.Search_Buttons);
+            Assert.Equal(new[] { "red", "chair", "lamp" }, search.Search_Value);
+            Assert.Equal(new[] { "rot>rouge", "", "" }, translations);
+            Assert.Equal(new[] { "A?B", "B?C", "" }, search.Search_Buttons);
+            Assert.Empty((List<string>)Call(search, "finded", "lamp"));
             Assert.Equal(new[] { "B", "A", "C" }, (List<string>)Call(search, "finded", "red+chair"));
             Assert.Equal(new[] { "A", "B" }, (List<string>)Call(search, "finded", "rouge"));
         }
@@ -111,6 +112,26 @@ public class RulesTests
             Assert.Empty(Directory.GetFiles(spot, "*", SearchOption.AllDirectories));
             Assert.Empty(h.Tiles());
         }
+    }
+
+    [Fact]
+    public void The_light_preview_reads_fractional_values_in_any_culture()
+    {
+        string folder = Temp();
+        File.WriteAllText(folder + "/half.ies", "IESNA:LM-63-1995\nTILT=NONE\n1 1000 1 3 1 1 1 0 0 0\n1 1 100\n0 45.5 90\n0\n1000 500.5 0\n");
+        Func<string, int[]> pixels = culture =>
+        {
+            System.Globalization.CultureInfo before = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo(culture);
+            try
+            {
+                using (System.Drawing.Bitmap preview = new web_preview().Calculator(folder + "/half.ies", 40))
+                    return Enumerable.Range(0, 1600).Select(p => preview.GetPixel(p % 40, p / 40).ToArgb()).ToArray();
+            }
+            finally { System.Threading.Thread.CurrentThread.CurrentCulture = before; }
+        };
+        Assert.Equal(pixels(""), pixels("de-DE"));
+        Directory.Delete(folder, true);
     }
 
     [Fact]

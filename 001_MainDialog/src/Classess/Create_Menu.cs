@@ -213,13 +213,12 @@ namespace Main_Dialog.Classess
                                     try
                                     {
                                         // infosr2 can be shorter than infosr1. An out-of-range
-                                        // index is swallowed and keeps the button's previous
-                                        // btn_new_name.
+                                        // index leaves the button with no display name.
                                         button.btn_new_name = infosr2[indx];
 
                                     }
                                     catch
-                                    { }
+                                    { button.btn_new_name = ""; }
                                 }
                                 else { button.btn_new_name = ""; }
                             }

@@ -85,10 +85,9 @@ namespace Main_Dialog.Classess
                         {
                             search_translate.Add("");
                         }
-                        // An odd number of lines after the header gives null here and throws,
-                        // which stops the load with the keyword lists one entry longer than
-                        // search_buttons.
-                        search_buttons.Add(reader.ReadLine().Replace("??", "?"));
+                        // A keyword on the last line with no path line after it gets an empty
+                        // path list, so the three lists stay aligned.
+                        search_buttons.Add((reader.ReadLine() ?? "").Replace("??", "?"));
                     }
                     reader.Close();
                     reader.Dispose();
@@ -263,6 +262,8 @@ namespace Main_Dialog.Classess
             string lw = path[1].ToUpper(new CultureInfo("en-US"));
             btn.image_path = Mainroot + "/Files" + path[0] + "/SmallPic/" + path[1] + ".jpg";
             btn.image_Big = Mainroot + "/Files" + path[0] + "/Pic/" + path[1] + ".jpg";
+            btn.file_path = "";
+            btn.btn_name = "";
             var Di = new DirectoryInfo(Mainroot + "/Files" + path[0] + "/File");
             FileInfo[] finfo = Di.GetFiles();
             for (int i = 0; i < finfo.Length; i++)
@@ -487,6 +488,8 @@ namespace Main_Dialog.Classess
         {
             back_working = false;
             pgrs.Visible = false;
+            // A scan that failed part way leaves old scores, which are not shown as results.
+            if (e.Error != null) return;
             int i = 0;
 
             for (int j = 0; j < color_percent.Count; j++)
@@ -614,8 +617,10 @@ namespace Main_Dialog.Classess
                     {
                         if (!color_file.Contains(f_info[j].FullName.ToString()))
                         {
-                            color_file.Add(f_info[j].FullName.ToString());
+                            // The colour is taken first, so a thumbnail that cannot be read adds
+                            // no path without a colour to the parallel lists.
                             color_rgb.Add(average_color(f_info[j].FullName));
+                            color_file.Add(f_info[j].FullName.ToString());
                         }
                     }
                     number += f_info.Length;
@@ -680,8 +685,10 @@ namespace Main_Dialog.Classess
             {
                 if (file_color.GetSaturation() > 0.1)
                 {
-                    // Hue runs 0 to 360, so a hue gap above 2.55 degrees makes this term negative.
-                    persent_col = (255 - Math.Abs(file_color.GetHue() - search_color.GetHue()) * 100) / 255;
+                    // The hue gap goes the short way round the colour wheel (at most 180
+                    // degrees) and is scaled to 0..1 like saturation and brightness.
+                    double hue_gap = Math.Abs(file_color.GetHue() - search_color.GetHue());
+                    persent_col = (255 - Math.Min(hue_gap, 360 - hue_gap) / 180 * 100) / 255;
                     persent_col = persent_col + (255 - Math.Abs(file_color.GetSaturation() - search_color.GetSaturation()) * 100) / 255;
                     persent_col = persent_col + (255 - Math.Abs(file_color.GetBrightness() - search_color.GetBrightness()) * 100) / 255;
                 }
@@ -690,7 +697,8 @@ namespace Main_Dialog.Classess
             {
                 if (file_color.GetSaturation() <= 0.1)
                 {
-                    persent_col = (255 - Math.Abs(file_color.GetHue() - search_color.GetHue()) * 100) / 255;
+                    // A grey's hue is arbitrary, so greys are compared by saturation instead.
+                    persent_col = (255 - Math.Abs(file_color.GetSaturation() - search_color.GetSaturation()) * 100) / 255;
                     persent_col = persent_col + (255 - Math.Abs(file_color.GetBrightness() - search_color.GetBrightness()) * 100) / 255;
                     persent_col = persent_col + (255 - Math.Abs(file_color.GetBrightness() - search_color.GetBrightness()) * 100) / 255;
                 }

@@ -18,7 +18,7 @@ namespace Main_Dialog.Classess
 
         /// <summary>
         /// The pixel buffer is pinned so the Bitmap can use it directly. The handle stays allocated
-        /// for as long as the returned Bitmap uses it.
+        /// until the next call, so the returned Bitmap must be done with by then.
         /// </summary>
         protected GCHandle BitsHandle { get; private set; }
 
@@ -99,6 +99,8 @@ namespace Main_Dialog.Classess
             catch
             {
                 error = true;
+                vert = null;
+                intensiti = null;
             }
             if (!error)
             {
@@ -108,8 +110,8 @@ namespace Main_Dialog.Classess
                 intensiti = new double[number_of_vert];
                 for (int i = 0; i < vert.Length; i++)
                 {
-                    vert[i] = System.Convert.ToDouble(result[13 + i]);
-                    intensiti[i] = System.Convert.ToDouble(result[number_of_vert + number_of_int + 13 + i]);
+                    vert[i] = System.Convert.ToDouble(result[13 + i], CultureInfo.InvariantCulture);
+                    intensiti[i] = System.Convert.ToDouble(result[number_of_vert + number_of_int + 13 + i], CultureInfo.InvariantCulture);
                 }
                 // The lower half is drawn only when the angles run from 0 to 180. Otherwise the
                 // source sits on the top edge.
@@ -133,6 +135,7 @@ namespace Main_Dialog.Classess
             }
 
             int[] bits = new int[widht * widht];
+            if (BitsHandle.IsAllocated) BitsHandle.Free();
             BitsHandle = GCHandle.Alloc(bits, GCHandleType.Pinned);
             Bitmap destinationBit = new Bitmap(widht, widht, widht * 4, System.Drawing.Imaging.PixelFormat.Format32bppPArgb, BitsHandle.AddrOfPinnedObject());
 
