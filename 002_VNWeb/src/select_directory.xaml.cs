@@ -55,7 +55,7 @@ namespace VN_Web
                 // Comparison is in whole GB (1 GB = 10^9 bytes) against an int, so a drive under 1
                 // GB never wins and selection stays on the first drive. Ties keep the earlier
                 // drive.
-                if (free_space / 1000000000f > space_biggest)
+                if ((int)(free_space / 1000000000f) > space_biggest)
                 {
                     space_biggest = (int)(free_space / 1000000000f);
                     selected = i;

@@ -31,7 +31,7 @@ namespace CALRALOR
                 }
                 // Whole decimal gigabytes (10^9 bytes); strictly greater, so the first of equal
                 // drives wins, and unreadable drives (0) are never preselected.
-                if (tsz / 1000000000 > gb)
+                if ((int)(tsz / 1000000000) > gb)
                 {
                     gb = (int)(tsz / 1000000000);
                     found_index = i;  

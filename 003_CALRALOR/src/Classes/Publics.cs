@@ -6,12 +6,17 @@ namespace CALRALOR.Classes
     /// </summary>
     class Publics
     {
-        static string ftp1 = "http://dl.plugin-host.example/vn/";
-        static string ftp2 = "http://dl.vendor.example/";
+        static string ftp1 = "https://dl.plugin-host.example/vn/";
+        static string ftp2 = "https://dl.vendor.example/";
         static bool opened = false;
         static bool searched = false;
         static int selection_Number = 1;
         public static string Read_from = "menus.txt";
+        /// <summary>
+        /// Frees a GDI bitmap handle from GetHbitmap once a BitmapSource has been made from it.
+        /// </summary>
+        [System.Runtime.InteropServices.DllImport("gdi32.dll")]
+        public static extern bool DeleteObject(System.IntPtr hObject);
 
         /// <summary>
         /// Server base URLs, ending in "/".

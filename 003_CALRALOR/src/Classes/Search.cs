@@ -99,7 +99,8 @@ namespace CALRALOR.Classes
                         {
                             search_translate.Add("");
                         }
-                        search_buttons.Add(srm.ReadLine().Replace("??", "?"));
+                        // A keyword on the last line with no path line gets an empty path list.
+                        search_buttons.Add((srm.ReadLine() ?? "").Replace("??", "?"));
                     }
                     srm.Close();
                     srm.Dispose();
@@ -613,8 +614,10 @@ namespace CALRALOR.Classes
                     {
                         if (!(color_file.Contains(ded[tr].FullName.ToString())))
                         {
-                            color_file.Add(ded[tr].FullName);
+                            // The colour is taken first, so a preview that cannot be read adds no
+                            // path without a colour to the parallel lists.
                             color_rgb.Add(average_color(ded[tr].FullName));
+                            color_file.Add(ded[tr].FullName);
                         }
                     }
                     number = number + ded.Length;
@@ -753,17 +756,18 @@ namespace CALRALOR.Classes
             {
                 if (file_color.GetSaturation() > 0.1)
                 {
-                    // Each term is (255 - diff*100)/255, where hue differences are in degrees. A
-                    // 10 degree hue gap, for example, gives (255-1000)/255, about -2.9, so hue
-                    // dominates the score.
-                    persent = (255 - Math.Abs(file_color.GetHue() - search_color.GetHue()) * 100) / 255;
+                    // Each term is (255 - diff*100)/255 with every difference scaled to 0..1; the
+                    // hue gap goes the short way round the colour wheel, at most 180 degrees.
+                    double hue_gap = Math.Abs(file_color.GetHue() - search_color.GetHue());
+                    persent = (255 - Math.Min(hue_gap, 360 - hue_gap) / 180 * 100) / 255;
                     persent = persent + (255 - Math.Abs(file_color.GetSaturation() - search_color.GetSaturation()) * 100) / 255;
                     persent = persent + (255 - Math.Abs(file_color.GetBrightness() - search_color.GetBrightness()) * 100) / 255;
                 }
             }
             else if (file_color.GetSaturation() <= 0.1)
             {
-                persent = (255 - Math.Abs(file_color.GetHue() - search_color.GetHue()) * 100) / 255;
+                // A grey's hue is arbitrary, so greys are compared by saturation instead.
+                persent = (255 - Math.Abs(file_color.GetSaturation() - search_color.GetSaturation()) * 100) / 255;
                 persent = persent + (255 - Math.Abs(file_color.GetBrightness() - search_color.GetBrightness()) * 100) / 255;
                 persent = persent + (255 - Math.Abs(file_color.GetBrightness() - search_color.GetBrightness()) * 100) / 255;
             }
@@ -805,6 +809,8 @@ namespace CALRALOR.Classes
         void searcher_completed(object sender, RunWorkerCompletedEventArgs e)
         {
             back_working = false;
+            // A scan that failed part way leaves old scores, which are not shown as results.
+            if (e.Error != null) return;
             int offine_coun = 0;
             for (int i = 0; i < color_percent.Count; i++)
             {

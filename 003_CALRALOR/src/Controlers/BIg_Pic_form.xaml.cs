@@ -56,13 +56,17 @@ namespace CALRALOR.Controlers
             {
                 try
                 {
+                    // Cleared first, so a picture or size that cannot be read shows nothing rather
+                    // than the previous item's.
+                    pic_btn.Background = null;
+                    label_Size.Content = "";
                     bitmap2 = image_preview(path);
 
-
+                    IntPtr hbitmap = bitmap2.GetHbitmap();
                     BitmapSource BMS = System.Windows.Interop.Imaging.CreateBitmapSourceFromHBitmap(
-                        bitmap2.GetHbitmap(),
+                        hbitmap,
                         IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
-
+                    CALRALOR.Classes.Publics.DeleteObject(hbitmap);
                     bitmap2.Dispose();
 
                     ImageBrush brush = new ImageBrush(BMS);

@@ -52,12 +52,16 @@ namespace CALRALOR.Controlers
                 sw.Start();
                 try
                 {
-                    BitmapSource image = Imaging.CreateBitmapSourceFromHBitmap(Properties.Resources.stop.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    IntPtr hbitmap = Properties.Resources.stop.GetHbitmap();
+                    BitmapSource image = Imaging.CreateBitmapSourceFromHBitmap(hbitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    Publics.DeleteObject(hbitmap);
                     btn_download.Background = new ImageBrush(image);
                 }
                 catch { }
                 Random rn = new Random((int)DateTime.Now.Ticks);
                 local_name = name + "__" + rn.Next(1, 10000).ToString();
+                try { Directory.CreateDirectory(vnpluginroot + "/Download/"); }
+                catch { }
                 background.DownloadFileAsync(new Uri(download_path + ".Zip"), vnpluginroot + "/Download/" + local_name + ".Zip");
             }
             if (download_pressed_count > 20)
@@ -92,7 +96,8 @@ namespace CALRALOR.Controlers
 
         private void background_complete(object sender, RunWorkerCompletedEventArgs e)
         {
-            if ((start_download == true) && (e.Cancelled == false)) 
+            // A download or install that failed sets a result and is not ended as done.
+            if ((start_download == true) && (e.Cancelled == false) && e.Result == null) 
             {
                 end();
             }
@@ -116,14 +121,21 @@ namespace CALRALOR.Controlers
                     cp.CopyDirectory(0, vnpluginroot + "/Download/" + local_name + "/VN Plugin", vnpluginroot);
                     cp.CopyDirectory(0, vnpluginroot + "/Download/" + local_name + "/SELDEVIO", vnpluginroot);
                 }
-                catch { }
+                catch
+                {
+                    e.Result = false;
+                    MessageBox.Show("Download Problem");
+                }
                 try { Directory.Delete(vnpluginroot + "/Download/" + local_name, true); }
                 catch
                 {
                 }
+                try { File.Delete(filepath); }
+                catch { }
             }
             else
             {
+                e.Result = false;
                 MessageBox.Show("Download Problem");
             }
             
@@ -136,7 +148,9 @@ namespace CALRALOR.Controlers
                 start_download = false;
                 delete_me = false;
                 background.CancelAsync();
-                BitmapSource image = Imaging.CreateBitmapSourceFromHBitmap(Properties.Resources.play.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                IntPtr hbitmap = Properties.Resources.play.GetHbitmap();
+                BitmapSource image = Imaging.CreateBitmapSourceFromHBitmap(hbitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                Publics.DeleteObject(hbitmap);
                 btn_download.Background = new ImageBrush(image);
             }
             else

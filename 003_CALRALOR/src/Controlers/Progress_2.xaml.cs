@@ -92,6 +92,7 @@ namespace CALRALOR.Controlers
             }
             else
             {
+                dispatcherTimer.Stop();
                 save_file.Close();
                 end();
             }
@@ -103,19 +104,25 @@ namespace CALRALOR.Controlers
                 try
                 {
                     WebClient background_client = new WebClient();
-                    background_client.OpenRead(download_path + ".Zip");
+                    background_client.OpenRead(download_path + ".Zip").Close();
                     maximum_val = Convert.ToInt64(background_client.ResponseHeaders["Content-Length"]);
                     background_client.Dispose();
                 }
                 catch
                 {
-                   
+                    e.Result = false;
                 }
             }
         }
 
         private void background1_complete(object sender, RunWorkerCompletedEventArgs e)
         {
+            // Without the size the transfer cannot be measured, so it does not start.
+            if (e.Result != null)
+            {
+                MessageBox.Show("Download Problem");
+                return;
+            }
             start_download = true;
             Label_Progress.Content = string.Format("{0} MB's / {1} MB's", (0d).ToString("0.00"), (maximum_val / 1024d / 1024d).ToString("0.00"));
             progressbar.Maximum = (int)maximum_val;
@@ -218,7 +225,11 @@ namespace CALRALOR.Controlers
                     cp.CopyDirectory(0, vnpluginroot + "/Download/" + local_name + "/VN Plugin", vnpluginroot);
                     cp.CopyDirectory(0, vnpluginroot + "/Download/" + local_name + "/SELDEVIO", vnpluginroot);
                 }
-                catch { }
+                catch
+                {
+                    e.Result = false;
+                    MessageBox.Show("Download Problem");
+                }
                 try { Directory.Delete(vnpluginroot + "/Download/" + local_name, true); }
                 catch
                 {
@@ -226,13 +237,14 @@ namespace CALRALOR.Controlers
             }
             else
             {
+                e.Result = false;
                 MessageBox.Show("Download Problem");
             }
 
         }
         private void background3_complete(object sender, RunWorkerCompletedEventArgs e)
         {
-           end();
+           if (e.Result == null) end();
         }
         public void Download()
         {
@@ -248,7 +260,9 @@ namespace CALRALOR.Controlers
             {
                 try
                 {
-                    BitmapSource image2 = Imaging.CreateBitmapSourceFromHBitmap(Properties.Resources.stop.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    IntPtr hbitmap = Properties.Resources.stop.GetHbitmap();
+                    BitmapSource image2 = Imaging.CreateBitmapSourceFromHBitmap(hbitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                    Publics.DeleteObject(hbitmap);
                     btn_download.Background = new ImageBrush(image2);
                 }
                 catch { }
@@ -296,7 +310,9 @@ namespace CALRALOR.Controlers
                 delete_me = false;
                 BW1.CancelAsync();
                 BW2.CancelAsync();
-                BitmapSource image = Imaging.CreateBitmapSourceFromHBitmap(Properties.Resources.play.GetHbitmap(), IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                IntPtr hbitmap = Properties.Resources.play.GetHbitmap();
+                BitmapSource image = Imaging.CreateBitmapSourceFromHBitmap(hbitmap, IntPtr.Zero, Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+                Publics.DeleteObject(hbitmap);
                 btn_download.Background = new ImageBrush(image);
             }
             else {

@@ -193,6 +193,11 @@ namespace CALRALOR.Controlers
         private void background_complete(object sender, RunWorkerCompletedEventArgs e)
         {
             progress.Visibility = System.Windows.Visibility.Hidden;
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+                return;
+            }
             Problem_Finder.RaiseEvent(new RoutedEventArgs(System.Windows.Controls.Primitives.ButtonBase.ClickEvent));
         }
 
@@ -333,7 +338,8 @@ namespace CALRALOR.Controlers
         private void btnCalculate_Click(object sender, RoutedEventArgs e)
         {
             // The progress bar's maximum matches the full list. The worker reports i + 1, so a run
-            // that starts late begins partway along.
+            // that starts late begins partway along. A click while a batch runs does nothing.
+            if (bgWorker.IsBusy) return;
             progress.Visibility = System.Windows.Visibility.Visible;
             progress.Maximum = file_main.Count;
             startFrom = 0;
@@ -371,6 +377,7 @@ namespace CALRALOR.Controlers
         private void menues(string SourceDirectory, int number)
         {
             DirectoryInfo di = new DirectoryInfo(SourceDirectory);
+            if (!di.Exists) return;
             DirectoryInfo[] g = di.GetDirectories();
             for (int d = 0; d < g.Length; d++)
             {
@@ -647,7 +654,7 @@ namespace CALRALOR.Controlers
             {
             }
             DirectoryInfo di = new DirectoryInfo(path_ + "\\File");
-            FileInfo[] fi = null;
+            FileInfo[] fi = new FileInfo[0];
             try
             {
                 fi = get_files(di, exten);
@@ -657,7 +664,7 @@ namespace CALRALOR.Controlers
             }
             string all_files = "";
             string all_size="";
-            // When get_files throws, fi stays null.
+            // When get_files throws, fi stays empty, so the folder lists no items.
             for (int i = 0; i < fi.Length; i++)
             {
                 // An item whose zip already exists in the mirror folder is skipped, so a repeated
@@ -811,10 +818,10 @@ namespace CALRALOR.Controlers
             // counter is reset so that each category's indexes start at 0.
             counter = 0;
             menues(vnpluginroot + @"\Files\Objects\", -1);
-            // Drops the trailing comma. A category with no subfolders leaves an empty string, and
-            // Remove throws on it.
-            menue_text1 = menue_text1.Remove(menue_text1.Length - 1);
-            menue_text2 = menue_text2.Remove(menue_text2.Length - 1);
+            // Drops the trailing comma. A category with no subfolders, or none on disk, leaves an
+            // empty line.
+            menue_text1 = menue_text1.TrimEnd(',');
+            menue_text2 = menue_text2.TrimEnd(',');
             read_from.WriteLine(menue_text1);
             read_from.WriteLine(menue_text2);
             read_from.WriteLine("Objects");
@@ -824,8 +831,8 @@ namespace CALRALOR.Controlers
             menue_text2 = "";
             counter = 0;
             menues(vnpluginroot + @"\Files\Materials\", -1);
-            menue_text1 = menue_text1.Remove(menue_text1.Length - 1);
-            menue_text2 = menue_text2.Remove(menue_text2.Length - 1);
+            menue_text1 = menue_text1.TrimEnd(',');
+            menue_text2 = menue_text2.TrimEnd(',');
             read_from.WriteLine(menue_text1);
             read_from.WriteLine(menue_text2);
             read_from.WriteLine("Materials");
@@ -835,8 +842,8 @@ namespace CALRALOR.Controlers
             menue_text2 = "";
             counter = 0;
             menues(vnpluginroot + @"\Files\Background\", -1);
-            menue_text1 = menue_text1.Remove(menue_text1.Length - 1);
-            menue_text2 = menue_text2.Remove(menue_text2.Length - 1);
+            menue_text1 = menue_text1.TrimEnd(',');
+            menue_text2 = menue_text2.TrimEnd(',');
             read_from.WriteLine(menue_text1);
             read_from.WriteLine(menue_text2);
             read_from.WriteLine("Background");
@@ -846,8 +853,8 @@ namespace CALRALOR.Controlers
             menue_text2 = "";
             counter = 0;
             menues(vnpluginroot + @"\Files\Pictures\", -1);
-            menue_text1 = menue_text1.Remove(menue_text1.Length - 1);
-            menue_text2 = menue_text2.Remove(menue_text2.Length - 1);
+            menue_text1 = menue_text1.TrimEnd(',');
+            menue_text2 = menue_text2.TrimEnd(',');
             read_from.WriteLine(menue_text1);
             read_from.WriteLine(menue_text2);
             read_from.WriteLine("Pictures");
@@ -857,8 +864,8 @@ namespace CALRALOR.Controlers
             menue_text2 = "";
             counter = 0;
             menues(vnpluginroot + @"\Files\Textures\", -1);
-            menue_text1 = menue_text1.Remove(menue_text1.Length - 1);
-            menue_text2 = menue_text2.Remove(menue_text2.Length - 1);
+            menue_text1 = menue_text1.TrimEnd(',');
+            menue_text2 = menue_text2.TrimEnd(',');
             read_from.WriteLine(menue_text1);
             read_from.WriteLine(menue_text2);
             read_from.WriteLine("Textures");
@@ -868,8 +875,8 @@ namespace CALRALOR.Controlers
             menue_text2 = "";
             counter = 0;
             menues(vnpluginroot + @"\Files\HDRI\", -1);
-            menue_text1 = menue_text1.Remove(menue_text1.Length - 1);
-            menue_text2 = menue_text2.Remove(menue_text2.Length - 1);
+            menue_text1 = menue_text1.TrimEnd(',');
+            menue_text2 = menue_text2.TrimEnd(',');
             read_from.WriteLine(menue_text1);
             read_from.WriteLine(menue_text2);
             read_from.WriteLine("HDRI");
@@ -879,8 +886,8 @@ namespace CALRALOR.Controlers
             menue_text2 = "";
             counter = 0;
             menues(vnpluginroot + @"\Files\AutoCad\", -1);
-            menue_text1 = menue_text1.Remove(menue_text1.Length - 1);
-            menue_text2 = menue_text2.Remove(menue_text2.Length - 1);
+            menue_text1 = menue_text1.TrimEnd(',');
+            menue_text2 = menue_text2.TrimEnd(',');
             read_from.WriteLine(menue_text1);
             read_from.WriteLine(menue_text2);
             read_from.WriteLine("AutoCad");
@@ -890,8 +897,8 @@ namespace CALRALOR.Controlers
             menue_text2 = "";
             counter = 0;
             menues(vnpluginroot + @"\Files\Lights\", -1);
-            menue_text1 = menue_text1.Remove(menue_text1.Length - 1);
-            menue_text2 = menue_text2.Remove(menue_text2.Length - 1);
+            menue_text1 = menue_text1.TrimEnd(',');
+            menue_text2 = menue_text2.TrimEnd(',');
             read_from.WriteLine(menue_text1);
             read_from.WriteLine(menue_text2);
             read_from.WriteLine("Lights");
@@ -901,8 +908,8 @@ namespace CALRALOR.Controlers
             menue_text2 = "";
             counter = 0;
             menues(vnpluginroot + @"\Files\Extended\", -1);
-            menue_text1 = menue_text1.Remove(menue_text1.Length - 1);
-            menue_text2 = menue_text2.Remove(menue_text2.Length - 1);
+            menue_text1 = menue_text1.TrimEnd(',');
+            menue_text2 = menue_text2.TrimEnd(',');
             read_from.WriteLine(menue_text1);
             read_from.WriteLine(menue_text2);
             read_from.WriteLine("Extended");
@@ -912,8 +919,8 @@ namespace CALRALOR.Controlers
             menue_text2 = "";
             counter = 0;
             menues(vnpluginroot + @"\Files\Tutorials\", -1);
-            menue_text1 = menue_text1.Remove(menue_text1.Length - 1);
-            menue_text2 = menue_text2.Remove(menue_text2.Length - 1);
+            menue_text1 = menue_text1.TrimEnd(',');
+            menue_text2 = menue_text2.TrimEnd(',');
             read_from.WriteLine(menue_text1);
             read_from.WriteLine(menue_text2);
             read_from.WriteLine("Tutorials");

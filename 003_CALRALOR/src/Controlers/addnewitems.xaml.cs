@@ -105,9 +105,10 @@ namespace CALRALOR.Controlers
 
         private void WrapPanel_Drop(object sender, DragEventArgs e)
         {
-            // Only file drops are handled. Each state accepts only its own extensions, compared in
-            // upper case, and other dropped files are ignored without notice.
+            // Only file drops are handled; other data is ignored. Each state accepts only its own
+            // extensions, compared in upper case, and other dropped files are ignored without notice.
             String[] files =(String[])e.Data.GetData(DataFormats.FileDrop);
+            if (files == null) return;
             if (state == 1)      // max files
             {
                 for (int i = 0; i < files.Length; i++)
@@ -244,6 +245,7 @@ namespace CALRALOR.Controlers
         private void WrapPanel_Drop_right(object sender, DragEventArgs e)
         {
             String[] files =(String[])e.Data.GetData(DataFormats.FileDrop);
+            if (files == null) return;
             // The Textures listing is re-read once per drop rather than once per file, and only
             // when something was dropped, so textures added by an earlier click are seen.
             if (files.Length != 0) { texture_arr(); }
@@ -369,13 +371,14 @@ namespace CALRALOR.Controlers
                             // chosen. The first item into a fresh folder therefore gets the
                             // fallback name from find_name.
                             string newfile=find_name(VnpluginRoot + path + "/File/", VnpluginRoot + path + "/Pic/",Prefix);
-                            Directory.CreateDirectory(VnpluginRoot + path + "/File/");
-                            File.Copy(Bbutton.MainFile.FullName, VnpluginRoot + path + "/File/"+newfile + Bbutton.MainFile.Extension);
-
                             Directory.CreateDirectory(VnpluginRoot + path + "/Pic/");
                             Directory.CreateDirectory(VnpluginRoot + path + "/SmallPic/");
                             image_preview(Bbutton.ImagePath, VnpluginRoot + path + "/Pic/" +  newfile + ".jpg", 500, ".jpg");
                             image_preview(Bbutton.ImagePath, VnpluginRoot + path + "/SmallPic/" + newfile + ".jpg", 100, ".jpg");
+                            // The file is copied after its previews, so a picture that cannot be
+                            // read (an .HDR, say) adds nothing to the library.
+                            Directory.CreateDirectory(VnpluginRoot + path + "/File/");
+                            File.Copy(Bbutton.MainFile.FullName, VnpluginRoot + path + "/File/"+newfile + Bbutton.MainFile.Extension);
                             // These three lines run only after every copy and preview succeeded.
                             // If anything throws, the catch leaves the item visible, so the next
                             // click retries it.
@@ -383,7 +386,7 @@ namespace CALRALOR.Controlers
                             Bbutton.Width = 0;
                             Bbutton.Height = 0;
                         }
-                        catch { }
+                        catch (Exception ex) { MessageBox.Show(Bbutton.MainFile.Name + "\n" + ex.Message); }
                     }
                     else if (Bbutton.big_image != null)
                     {
@@ -416,7 +419,7 @@ namespace CALRALOR.Controlers
                             Bbutton.Width = 0;
                             Bbutton.Height = 0;
                         }
-                        catch { }
+                        catch (Exception ex) { MessageBox.Show(Bbutton.MainFile.Name + "\n" + ex.Message); }
                     }
                 }
             }
@@ -443,7 +446,7 @@ namespace CALRALOR.Controlers
                             Bbutton.Width = 0;
                             Bbutton.Height = 0;
                         }
-                        catch { }
+                        catch (Exception ex) { MessageBox.Show(Bbutton.MainFile.Name + "\n" + ex.Message); }
                     }
                 }
             }

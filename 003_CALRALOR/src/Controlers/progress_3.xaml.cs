@@ -297,6 +297,10 @@ public void Download()
             write_errors();
             this.end();
         }
+        else
+        {
+            MessageBox.Show("Download Problem");
+        }
         downloads++;
         return;
 
@@ -426,7 +430,7 @@ catch
         }
         catch
         {
-
+            MessageBox.Show("Download Problem");
         }
         try
         {
@@ -791,7 +795,7 @@ private void DownloadFile()
             downloadCache.Close();
         }
 
-        if (this.DownloadThread != null)
+        if (this.DownloadThread == Thread.CurrentThread)
         {
             this.DownloadThread.Abort();
         }
@@ -803,7 +807,9 @@ private void DownloadFile()
 public void pouse_me()
 {
 delete_me = false;
-BitmapSource pouse = Imaging.CreateBitmapSourceFromHBitmap(Properties.Resources.play.GetHbitmap(), IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+IntPtr hbitmap = Properties.Resources.play.GetHbitmap();
+BitmapSource pouse = Imaging.CreateBitmapSourceFromHBitmap(hbitmap, IntPtr.Zero, System.Windows.Int32Rect.Empty, BitmapSizeOptions.FromEmptyOptions());
+Publics.DeleteObject(hbitmap);
 btn_download.Background = new ImageBrush(pouse);
 if (this.Status == DownloadStatus.Waiting || this.Status == DownloadStatus.Downloading)
 {

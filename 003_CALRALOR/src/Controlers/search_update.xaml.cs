@@ -28,14 +28,18 @@ namespace CALRALOR.Controlers
             WebClient client = new WebClient();
             client.DownloadFileCompleted += new AsyncCompletedEventHandler(Completed);
             client.DownloadProgressChanged += new DownloadProgressChangedEventHandler(ProgressChanged);
-            client.DownloadFileAsync(new Uri("http://dl.plugin-host.example/vn/files/INFO/web_search_3.zip"), vnpluginroot + "\\Programs\\web_search_3.zip");
+            client.DownloadFileAsync(new Uri("https://dl.plugin-host.example/vn/files/INFO/web_search_3.zip"), vnpluginroot + "\\Programs\\web_search_3.zip");
         }
 
         private void Completed(object sender, AsyncCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+            }
             if (File.Exists(vnpluginroot + "\\Programs\\web_search_3.zip"))
             {
-                try { ZipFile.ExtractToDirectory(vnpluginroot + "\\Programs\\web_search_3.zip", vnpluginroot + "\\Programs"); } catch { }
+                try { ZipFile.ExtractToDirectory(vnpluginroot + "\\Programs\\web_search_3.zip", vnpluginroot + "\\Programs"); } catch (Exception ex) { MessageBox.Show(ex.Message); }
             }
             if (File.Exists(vnpluginroot + "\\Programs\\web_search_3.txt"))
             {
@@ -66,6 +70,7 @@ namespace CALRALOR.Controlers
                 }
                 catch { }
             }
+            ((WebClient)sender).Dispose();
             this.Close();
         }
 

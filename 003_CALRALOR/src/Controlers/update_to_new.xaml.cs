@@ -110,7 +110,7 @@ namespace CALRALOR.Controlers
 "Chair\\Chair 7|Furniture\\Meeting|2|1062|1070|*.Max|0",
 "Chair\\Chair 7|Furniture\\Chair|291|1071|1078|*.Max|0",
 "Chair\\Chair 7|Furniture\\Sofa|696|1079|1080|*.Max|0",
-"Chair\\Chair 7|Furniture\\Chair|291|1081|1087|*.Max|0",
+"Chair\\Chair 7|Furniture\\Chair|338|1081|1087|*.Max|0",
 "Chair\\Chair 7|Furniture\\Office|21|1088|1088|*.Max|0",
 "Chair\\Chair 7|Furniture\\Chair|299|1089|1107|*.Max|0",
 "Chair\\Chair 7|Furniture\\Kitchen|50|1108|1108|*.Max|0",
@@ -447,7 +447,7 @@ namespace CALRALOR.Controlers
 "Flower\\Flower 5|plants\\Tree|296|1075|1081|*.Max|0",
 "Flower\\Flower 5|Decor\\Decor|301|1197|1197|*.Max|0",
 "Flower\\Flower 6|plants\\Flower|318|1001|1033|*.Max|0",
-"Flower\\Flower 6|plants\\Outdoor|211|1034|1093|*.Max|0",
+"Flower\\Flower 6|plants\\Outdoor|287|1034|1093|*.Max|0",
 "Handle|Handle\\Closet|1|1001|1026|*.Max|0",
 "Handle|Handle\\Closet|27|1101|1104|*.Max|0",
 "Handle|Handle\\Door|1|1105|1139|*.Max|0",
@@ -1988,7 +1988,7 @@ namespace CALRALOR.Controlers
                         c_2013++;
                     }
                 }
-                if (c_2013 >= max_roots.Count) {
+                if (max_roots.Count > 0 && c_2013 >= max_roots.Count) {
                     System.Windows.MessageBox.Show("We can not update 3ds Max 2011, 2012 and 2013\n\nبرنامه قابل نصب بر روی نسخه های تریدی مکس 2014 به بالا می باشد");
                     this.Close();
                     return;
@@ -2000,7 +2000,7 @@ namespace CALRALOR.Controlers
                 Directory.CreateDirectory(vnpluginroot + "/Download/");
                 }catch{
                 }
-                background.DownloadFileAsync(new Uri("http://dl.vendor.example//Product/Update/Zip/Big_Update_4.zip"), vnpluginroot + "/Download/big_update.Zip");
+                background.DownloadFileAsync(new Uri("https://dl.vendor.example//Product/Update/Zip/Big_Update_4.zip"), vnpluginroot + "/Download/big_update.Zip");
             }
             else {
                 this.Close();
@@ -2268,11 +2268,19 @@ namespace CALRALOR.Controlers
 
         void background_complete(object sender, RunWorkerCompletedEventArgs e)
         {
+            // A move that failed stops the migration part way; it is not marked as done, so it
+            // runs again next time.
+            if (e.Error != null)
+            {
+                MessageBox.Show(e.Error.Message);
+                this.Close();
+                return;
+            }
             CALRALOR.Properties.Settings.Default.update_me = false;
             CALRALOR.Properties.Settings.Default.Save();
             try
             {
-                File.Create(vnpluginroot + "\\Programs\\Updated_3.txt");
+                File.Create(vnpluginroot + "\\Programs\\Updated_3.txt").Dispose();
             }
             catch
             {
@@ -2289,6 +2297,8 @@ namespace CALRALOR.Controlers
                 try
                 {
                     crnt_step="Extract Directory";
+                    // What an earlier run extracted is removed first, as extraction overwrites nothing.
+                    try { Directory.Delete(vnpluginroot + "/Download/big_update", true); } catch { }
                     ZipFile.ExtractToDirectory(vnpluginroot + "/Download/big_update.Zip", vnpluginroot + "/Download/big_update");
                     crnt_step="Copy to max\n"+max_roots.Count;
                     for (int k = 0; k < max_roots.Count; k++)
@@ -2307,6 +2317,7 @@ namespace CALRALOR.Controlers
                     copyer(vnpluginroot + "/Download/big_update/VN03.ms", vnpluginroot + "/Programs/VN03.ms", false);
                     copyer(vnpluginroot + "/Download/big_update/web_Extended.png", vnpluginroot + "/UI/web_Extended.png", false);
                     copyer(vnpluginroot + "/Download/big_update/web_Lights.png", vnpluginroot + "/UI/web_Lights.png", false);
+                    copyer(vnpluginroot + "/VN Materials/VNscript/VNUpdate.dll", vnpluginroot + "/Programs/VNUpdate.dll", false);
                     copyer(vnpluginroot + "/Download/big_update/VNUpdate.dll", vnpluginroot + "/Programs/VNUpdate.dll", false);
                     copyer(vnpluginroot + "/Download/big_update/Install_2.mse", vnpluginroot + "/Install_2.mse", false);
                     
@@ -2333,7 +2344,6 @@ namespace CALRALOR.Controlers
                         Directory.CreateDirectory(vnpluginroot + "/Files/Extended/Scripts/SmallPic");
                         Directory.CreateDirectory(vnpluginroot + "/Files/Extended/Scripts/Help");
                         copyer(vnpluginroot + "/VN Materials/VNscript/TALDABEX.exe", vnpluginroot + "/Programs/TALDABEX.exe", false);
-                        copyer(vnpluginroot + "/VN Materials/VNscript/VNUpdate.dll", vnpluginroot + "/Programs/VNUpdate.dll", false);
                         copyer(vnpluginroot + "/Download/big_update/TALDABEX.ms", vnpluginroot + "/Files/Extended/Scripts/File/TALDABEX.ms", false);
                         copyer(vnpluginroot + "/Download/big_update/TALDABEX.jpg", vnpluginroot + "/Files/Extended/Scripts/Pic/TALDABEX.jpg", false);
                         copyer(vnpluginroot + "/Download/big_update/_TALDABEX.jpg", vnpluginroot + "/Files/Extended/Scripts/SmallPic/TALDABEX.jpg", false);
@@ -2493,7 +2503,8 @@ namespace CALRALOR.Controlers
             }
             try
             {
-                File.Delete(to);
+                // The old file is removed only when there is one to take its place.
+                if (File.Exists(from)) File.Delete(to);
             }
             catch
             {
