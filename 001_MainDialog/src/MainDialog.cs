@@ -48,16 +48,16 @@ namespace Main_Dialog {
 
 		private Create_Menu createMenu = new Create_Menu();
 		private bool Program_State = true;
-		private Panel panel1;
+		private Panel tools_panel;
 		private Button btnExtended;
 		private Button btnClose;
 		private Button btnRefresh;
 		private Button btnMini;
-		private TextBox textBox1;
-		private Button button1;
+		private TextBox txtSearch;
+		private Button btnRefreshCategory;
 		private Button btnAdd;
-		private Button button2;
-		private Panel panel2;
+		private Button btnWeb;
+		private Panel start_panel;
 		private ToolStrip toolStrip1;
 		private ToolStripDropDownButton toolStripDropDownButton1;
 		private ToolStripMenuItem sETTINGToolStripMenuItem;
@@ -110,7 +110,7 @@ namespace Main_Dialog {
 			}
 		}
 
-		private void info_() {
+		private void find_root() {
 			
 			VN_Root vRoot = new VN_Root();
 			Mainroot = vRoot.FindRRoot();
@@ -126,7 +126,7 @@ namespace Main_Dialog {
 			Create_Menu menu_1 = new Create_Menu();
 			menu_1.Root = "Objects";
 			menu_1.mainPanel = this.vnMainPanel;
-			menu_1.start_panel = this.panel2;
+			menu_1.start_panel = this.start_panel;
 			menu_1.lbl_counter = this.lblCounter;
 			menu_1.btn_Add = btnAdd;
 			menu_1.Mainroot = Mainroot;
@@ -144,7 +144,7 @@ namespace Main_Dialog {
 			Create_Menu menu_2 = new Create_Menu();
 			menu_2.Root = "Materials";
 			menu_2.mainPanel = this.vnMainPanel;
-			menu_2.start_panel = this.panel2;
+			menu_2.start_panel = this.start_panel;
 			menu_2.lbl_counter = this.lblCounter;
 			menu_2.btn_Add = btnAdd;
 			menu_2.Mainroot = Mainroot;
@@ -161,7 +161,7 @@ namespace Main_Dialog {
 			Create_Menu menu_3 = new Create_Menu();
 			menu_3.Root = "Textures";
 			menu_3.mainPanel = this.vnMainPanel;
-			menu_3.start_panel = this.panel2;
+			menu_3.start_panel = this.start_panel;
 			menu_3.lbl_counter = this.lblCounter;
 			menu_3.btn_Add = btnAdd;
 			menu_3.Mainroot = Mainroot;
@@ -178,7 +178,7 @@ namespace Main_Dialog {
 			Create_Menu menu_4 = new Create_Menu();
 			menu_4.Root = "HDRI";
 			menu_4.mainPanel = this.vnMainPanel;
-			menu_4.start_panel = this.panel2;
+			menu_4.start_panel = this.start_panel;
 			menu_4.lbl_counter = this.lblCounter;
 			menu_4.btn_Add = btnAdd;
 			menu_4.Mainroot = Mainroot;
@@ -195,7 +195,7 @@ namespace Main_Dialog {
 			Create_Menu menu_5 = new Create_Menu();
 			menu_5.Root = "Extended";
 			menu_5.mainPanel = this.vnMainPanel;
-			menu_5.start_panel = this.panel2;
+			menu_5.start_panel = this.start_panel;
 			menu_5.lbl_counter = this.lblCounter;
 			menu_5.btn_Add = btnAdd;
 			menu_5.Mainroot = Mainroot;
@@ -212,7 +212,7 @@ namespace Main_Dialog {
 			Create_Menu menu_6 = new Create_Menu();
 			menu_6.Root = "Lights";
 			menu_6.mainPanel = this.vnMainPanel;
-			menu_6.start_panel = this.panel2;
+			menu_6.start_panel = this.start_panel;
 			menu_6.lbl_counter = this.lblCounter;
 			menu_6.btn_Add = btnAdd;
 			menu_6.Mainroot = Mainroot;
@@ -229,7 +229,7 @@ namespace Main_Dialog {
 			Create_Menu menu_7 = new Create_Menu();
 			menu_7.Root = "Max_Files";
 			menu_7.mainPanel = this.vnMainPanel;
-			menu_7.start_panel = this.panel2;
+			menu_7.start_panel = this.start_panel;
 			menu_7.lbl_counter = this.lblCounter;
 			menu_7.btn_Add = btnAdd;
 			menu_7.Mainroot = Mainroot;
@@ -245,18 +245,18 @@ namespace Main_Dialog {
 		}
 
 		/// <summary>
-		/// Replaces panel2's contents with the home form, sized to vnMainPanel and placed over it.
-		/// vnMainPanel is hidden while panel2 is shown.
+		/// Replaces start_panel's contents with the home form, sized to vnMainPanel and placed over it.
+		/// vnMainPanel is hidden while start_panel is shown.
 		/// </summary>
 		private void start_dialog() {
 
 			active_form.Width = vnMainPanel.Width;
 			active_form.Height = vnMainPanel.Height;
-			panel2.Controls.Clear();
-			panel2.Controls.Add(active_form);
+			start_panel.Controls.Clear();
+			start_panel.Controls.Add(active_form);
 			vnMainPanel.Visible = false;
-			panel2.Visible = true;
-			panel2.Location = vnMainPanel.Location;
+			start_panel.Visible = true;
+			start_panel.Location = vnMainPanel.Location;
 			active_form.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 		}
 
@@ -296,10 +296,10 @@ namespace Main_Dialog {
 			}.SetToolTip(btnPost, "Show next category\nنمایش رده بعدی");
 			new ToolTip {
 				ShowAlways = true
-			}.SetToolTip(button1, "Refresh current category\nریست کردن اطلاعات رده انتخاب شده");
+			}.SetToolTip(btnRefreshCategory, "Refresh current category\nریست کردن اطلاعات رده انتخاب شده");
 			new ToolTip {
 				ShowAlways = true
-			}.SetToolTip(button2, "Open TALDABEX program\nباز کردن برنامه تحت وب");
+			}.SetToolTip(btnWeb, "Open TALDABEX program\nباز کردن برنامه تحت وب");
 			new ToolTip {
 				ShowAlways = true
 			}.SetToolTip(btnAdd, "Add selected obj/material to current category\nافزودن آبجکت یا متریال انتخاب شده به رده حاضر");
@@ -320,7 +320,7 @@ namespace Main_Dialog {
 		public void refresh() {
 
 			//create Root
-			info_();
+			find_root();
 			
 
 			//Other Parameters 
@@ -328,18 +328,18 @@ namespace Main_Dialog {
 			loading.load_Hard_info();
 			
 			menuCreator();
-			// texbox1
-			textBox1.GotFocus += OnFocus;
-			textBox1.LostFocus += OnDefocus;
+			// search box
+			txtSearch.GotFocus += OnFocus;
+			txtSearch.LostFocus += OnDefocus;
 
-			searcher.mid_panel = (Panel)vnMainPanel;
+			searcher.mid_panel = vnMainPanel;
 			searcher.Mainroot = Mainroot;
 			searcher.big_pic = big_pic;
 			searcher.mat_slots = this.slots_dialog;
 			searcher.maxscriptForm = this.maxscriptForm;
 
 			start_dialog();
-			pages1.refreshBtn = button1;
+			pages1.refreshBtn = btnRefreshCategory;
 			pages1.mainPanel = vnMainPanel;
 			btn_tooltips();
 
@@ -465,11 +465,11 @@ namespace Main_Dialog {
 			}
 		}
 
-		private void button5_Click(object sender, EventArgs e) {
+		private void Max_File_Click(object sender, EventArgs e) {
 
 		}
 
-		private void button5_MouseDown(object sender, MouseEventArgs e) {
+		private void Max_File_MouseDown(object sender, MouseEventArgs e) {
 			if (ModifierKeys == Keys.Control) {
 				run_site("http://www.tutorials.example/tutorial/txo1000008673/");
 				return;
@@ -540,8 +540,7 @@ namespace Main_Dialog {
 			pre_find = false;
 			next_find = false;
 			// Only categories 1 to 6 are scanned here.
-			int test = variables.SelectedItem;
-			switch (test) {
+			switch (variables.SelectedItem) {
 				case 1:
 					// objects 
 					for (int i = 0; i < objects_menu.Items.Count; i++) {
@@ -581,7 +580,7 @@ namespace Main_Dialog {
 			}
 		}
 
-		private void button1_Click(object sender, EventArgs e) {
+		private void btnPre_Click(object sender, EventArgs e) {
 			calc_pre_post();
 			if (pre_menu != null) {
 				pre_menu.PerformClick();
@@ -599,34 +598,34 @@ namespace Main_Dialog {
 			if (minimized) {
 				btnMini.BackgroundImage = Main_Dialog.Properties.Resources.top;
 				minimized = false;
-				// panel1 starts with five controls (pan_btn_up, pan_btn, button2, btnAdd,
+				// tools_panel starts with five controls (pan_btn_up, pan_btn, btnWeb, btnAdd,
 				// lblCounter), so the toolbar always sits at index 5. The count checks stop it
 				// being added twice or removing a designer control.
-				if (panel1.Controls.Count == 5) {
-					panel1.Controls.Add(tools);
-					panel1.Height = tools.Height;
-					pages1.Location = new Point(pages1.Location.X, panel1.Location.Y + panel1.Height + 1);
+				if (tools_panel.Controls.Count == 5) {
+					tools_panel.Controls.Add(tools);
+					tools_panel.Height = tools.Height;
+					pages1.Location = new Point(pages1.Location.X, tools_panel.Location.Y + tools_panel.Height + 1);
 					vnMainPanel.Location = new Point(vnMainPanel.Location.X, pages1.Location.Y + pages1.Height);
 					vnMainPanel.Height = vnMainPanel.Parent.Height - pages1.Location.Y - pages1.Height;
-					// 38 is panel1's collapsed height, so panel2 moves by the extra height the
-					// toolbar brings. For example, a toolbar 100 high moves panel2 down 62 and
+					// 38 is tools_panel's collapsed height, so start_panel moves by the extra height the
+					// toolbar brings. For example, a toolbar 100 high moves start_panel down 62 and
 					// shrinks it by 62.
-					panel2.Location = new Point(panel2.Location.X + 0, panel2.Location.Y + tools.Height - 38);
-					panel2.Height = panel2.Height - tools.Height + 38;
+					start_panel.Location = new Point(start_panel.Location.X + 0, start_panel.Location.Y + tools.Height - 38);
+					start_panel.Height = start_panel.Height - tools.Height + 38;
 				}
 			} else {
 				btnMini.BackgroundImage = Main_Dialog.Properties.Resources.Low;
 				minimized = true;
-				if (panel1.Controls.Count > 5) {
-					panel1.Controls.RemoveAt(5);
-					// Must match panel1's designer height of 38, which the offsets above and below
+				if (tools_panel.Controls.Count > 5) {
+					tools_panel.Controls.RemoveAt(5);
+					// Must match tools_panel's designer height of 38, which the offsets above and below
 					// assume.
-					panel1.Height = 38;
-					pages1.Location = new Point(pages1.Location.X, panel1.Location.Y + panel1.Height + 1);
+					tools_panel.Height = 38;
+					pages1.Location = new Point(pages1.Location.X, tools_panel.Location.Y + tools_panel.Height + 1);
 					vnMainPanel.Location = new Point(vnMainPanel.Location.X, pages1.Location.Y + pages1.Height);
 					vnMainPanel.Height = vnMainPanel.Parent.Height - pages1.Location.Y - pages1.Height;
-					panel2.Location = new Point(panel2.Location.X + 0, panel2.Location.Y - tools.Height + 38);
-					panel2.Height = panel2.Height + tools.Height - 38;
+					start_panel.Location = new Point(start_panel.Location.X + 0, start_panel.Location.Y - tools.Height + 38);
+					start_panel.Height = start_panel.Height + tools.Height - 38;
 				}
 			}
 		}
@@ -634,8 +633,7 @@ namespace Main_Dialog {
 		public void RefreshButtons() {
 			pre_find = false;
 			next_find = false;
-			int test = variables.SelectedItem;
-			switch (test) {
+			switch (variables.SelectedItem) {
 				case 1:
 					// objects 
 					for (int i = 0; i < objects_menu.Items.Count; i++) {
@@ -693,7 +691,7 @@ namespace Main_Dialog {
 			vnMainPanel.PerformLayout();
 		}
 
-		private void button1_Click_1(object sender, EventArgs e) {
+		private void btnRefreshCategory_Click(object sender, EventArgs e) {
 			RefreshButtons();
 		}
 
@@ -784,7 +782,6 @@ namespace Main_Dialog {
 				Multiselect = true
 			};
 			if (openFileDialog1.ShowDialog() == DialogResult.OK) {
-				string sFileName = openFileDialog1.FileName;
 				string[] arrAllFiles = openFileDialog1.FileNames;
 				for (int i = 0; i < arrAllFiles.Length; i++) {
 					FileInfo file1 = new FileInfo(arrAllFiles[i]);
@@ -818,7 +815,6 @@ namespace Main_Dialog {
 				Multiselect = true
 			};
 			if (openFileDialog1.ShowDialog() == DialogResult.OK) {
-				string sFileName = openFileDialog1.FileName;
 				string[] arrAllFiles = openFileDialog1.FileNames; //used when Multiselect = true           
 				web_preview web_picture = new web_preview();
 				for (int i = 0; i < arrAllFiles.Length; i++) {
@@ -847,7 +843,6 @@ namespace Main_Dialog {
 			};
 
 			if (openFileDialog1.ShowDialog() == DialogResult.OK) {
-				string sFileName = openFileDialog1.FileName;
 				string[] arrAllFiles = openFileDialog1.FileNames; //used when Multiselect = true           
 				for (int i = 0; i < arrAllFiles.Length; i++) {
 					FileInfo file1 = new FileInfo(arrAllFiles[i]);
@@ -897,7 +892,6 @@ namespace Main_Dialog {
 
 
 			if (openFileDialog1.ShowDialog() == DialogResult.OK) {
-				string sFileName = openFileDialog1.FileName;
 				string[] arrAllFiles = openFileDialog1.FileNames; //used when Multiselect = true           
 				for (int i = 0; i < arrAllFiles.Length; i++) {
 					FileInfo file1 = new FileInfo(arrAllFiles[i]);
@@ -950,12 +944,12 @@ namespace Main_Dialog {
 								// 3dmax files
 								if (Maxtols.Items.Count == 0) {
 									ToolStripMenuItem menu1 = new ToolStripMenuItem();
-									menu1.Click += T1_Click;
+									menu1.Click += SaveScene_Click;
 									menu1.Text = "Save Current Scene";
 									Maxtols.Items.Add(menu1);
 
 									ToolStripMenuItem menu2 = new ToolStripMenuItem();
-									menu2.Click += T2_Click;
+									menu2.Click += SaveSelected_Click;
 									menu2.Text = "Save Selected";
 									Maxtols.Items.Add(menu2);
 
@@ -984,19 +978,19 @@ namespace Main_Dialog {
 			}
 		}
 
-		private void T2_Click(object sender, EventArgs e) {
+		private void SaveSelected_Click(object sender, EventArgs e) {
 			RunMax(
 						"run_vn @\"" + variables.Fullpath + "\" \"\" 20 1 \"\" " + variables.SelectedItem.ToString() + " 0  \"\"");
 			RefreshButtons();
 		}
 
-		private void T1_Click(object sender, EventArgs e) {
+		private void SaveScene_Click(object sender, EventArgs e) {
 			RunMax(
 					"run_vn @\"" + variables.Fullpath + "\" \"\" 21 1 \"\" " + variables.SelectedItem.ToString() + " 0  \"\"");
 			RefreshButtons();
 		}
 
-		private void button2_Click_1(object sender, EventArgs e) {
+		private void btnWeb_Click(object sender, EventArgs e) {
 			RunMax(
 				"run_vn @\"" + variables.Fullpath + "\" \"\" 6 1 \"\" " + variables.SelectedItem.ToString() + " 0  \"\"");
 
@@ -1016,14 +1010,14 @@ namespace Main_Dialog {
 			AppSDK.EnableAccelerators();
 		}
 
-		private void textBox1_TextChanged(object sender, EventArgs e) {
+		private void txtSearch_TextChanged(object sender, EventArgs e) {
 			int_search = false;
 			try {
 				// A number typed here scrolls to row n, with each row 120 px high. For example,
 				// "3" scrolls to 240, clamped to the panel's maximum. If parsing succeeds,
 				// int_search is set so KeyUp skips the name search. Non-numeric text makes
 				// int.Parse throw, which leaves int_search false.
-				int add_ = (int.Parse(textBox1.Text) - 1) * 120;
+				int add_ = (int.Parse(txtSearch.Text) - 1) * 120;
 				if (add_ > vnMainPanel.VerticalScroll.Maximum) {
 					vnMainPanel.VerticalScroll.Value = vnMainPanel.VerticalScroll.Maximum;
 				} else {
@@ -1038,14 +1032,14 @@ namespace Main_Dialog {
 		/// Runs only when TextChanged did not treat the text as a row number. A search starts only
 		/// on Enter with at least two characters.
 		/// </summary>
-		private void textBox1_KeyUp(object sender, KeyEventArgs e) {
+		private void txtSearch_KeyUp(object sender, KeyEventArgs e) {
 			if (!int_search) {
 				pages1.Controls.Clear();
 				vnMainPanel.VerticalScroll.Value = 0;
 				vnMainPanel.PerformLayout();
 				if (e.KeyCode == Keys.Return) {
-					if (textBox1.Text.Length > 1) {
-						if (textBox1.Text.ToUpper(new CultureInfo("en-US",false)) == "VN") {
+					if (txtSearch.Text.Length > 1) {
+						if (txtSearch.Text.ToUpper(new CultureInfo("en-US",false)) == "VN") {
 							// "VN", in any case, is a keyword rather than a search: it hides the
 							// slot panel on every button. The cast requires every control in
 							// vnMainPanel to be a VNButton.
@@ -1054,8 +1048,8 @@ namespace Main_Dialog {
 							}
 						} else {
 							vnMainPanel.Visible = true;
-							panel2.Visible = false;
-							searcher.start_search(textBox1.Text);
+							start_panel.Visible = false;
+							searcher.start_search(txtSearch.Text);
 							btnAdd.Visible = false;
 						}
 					}
@@ -1102,11 +1096,11 @@ namespace Main_Dialog {
 
 			active_form.Width = vnMainPanel.Width;
 			active_form.Height = vnMainPanel.Height;
-			panel2.Controls.Clear();
-			panel2.Controls.Add(active_form);
+			start_panel.Controls.Clear();
+			start_panel.Controls.Add(active_form);
 			vnMainPanel.Visible = false;
-			panel2.Visible = true;
-			panel2.Location = vnMainPanel.Location;
+			start_panel.Visible = true;
+			start_panel.Location = vnMainPanel.Location;
 
 			active_form.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
 		}
@@ -1193,7 +1187,7 @@ namespace Main_Dialog {
 
 		}
 
-		private void button3_Click_1(object sender, EventArgs e) {
+		private void btn_color_search_Click(object sender, EventArgs e) {
 			big_pic.Visible = false;
 			btnAdd.Visible = false;
 			ColorDialog col = new ColorDialog();
@@ -1204,13 +1198,13 @@ namespace Main_Dialog {
 				vnMainPanel.VerticalScroll.Value = 0;
 				vnMainPanel.PerformLayout();
 				vnMainPanel.Visible = true;
-				panel2.Visible = false;
+				start_panel.Visible = false;
 				btn_color_search.BackColor = col.Color;
 				searcher.color_searcher( col.Color, progressBar1, true, true, variables.Fullpath);
 			}
 		}
 
-		private void button3_MouseClick(object sender, MouseEventArgs e) {
+		private void btn_vray_MouseClick(object sender, MouseEventArgs e) {
 			// A new renderer dialog is created on every click and placed at the cursor's screen
 			// position.
 			renderer_dialog = new Main_Dialog.Controlers.Renderer(this);
@@ -1253,13 +1247,13 @@ namespace Main_Dialog {
 			this.components = new Container();
 			this.vnMainPanel = new Panel();
 			this.lblCounter = new Label();
-			this.panel1 = new Panel();
+			this.tools_panel = new Panel();
 			this.pan_btn_up = new Button();
 			this.pan_btn = new Button();
-			this.button2 = new Button();
+			this.btnWeb = new Button();
 			this.btnAdd = new Button();
-			this.textBox1 = new TextBox();
-			this.panel2 = new Panel();
+			this.txtSearch = new TextBox();
+			this.start_panel = new Panel();
 			this.toolStrip1 = new ToolStrip();
 			this.toolStripDropDownButton1 = new ToolStripDropDownButton();
 			this.sETTINGToolStripMenuItem = new ToolStripMenuItem();
@@ -1272,7 +1266,7 @@ namespace Main_Dialog {
 			this.btn_vray = new Button();
 			this.btn_color_search = new Button();
 			this.Light_btn = new Button();
-			this.button1 = new Button();
+			this.btnRefreshCategory = new Button();
 			this.btnMini = new Button();
 			this.btnRefresh = new Button();
 			this.btnClose = new Button();
@@ -1284,7 +1278,7 @@ namespace Main_Dialog {
 			this.btnObjects = new Button();
 			this.btnPre = new Button();
 			this.pages1 = new Pages();
-			this.panel1.SuspendLayout();
+			this.tools_panel.SuspendLayout();
 			this.toolStrip1.SuspendLayout();
 			this.SuspendLayout();
 			// 
@@ -1312,19 +1306,19 @@ namespace Main_Dialog {
 			this.lblCounter.TabIndex = 5;
 			this.lblCounter.Text = "Leopard";
 			// 
-			// panel1
+			// tools_panel
 			// 
-			this.panel1.BackColor = SystemColors.ControlDarkDark;
-			this.panel1.BorderStyle = BorderStyle.FixedSingle;
-			this.panel1.Controls.Add(this.pan_btn_up);
-			this.panel1.Controls.Add(this.pan_btn);
-			this.panel1.Controls.Add(this.button2);
-			this.panel1.Controls.Add(this.btnAdd);
-			this.panel1.Controls.Add(this.lblCounter);
-			this.panel1.Location = new Point(4, 102);
-			this.panel1.Name = "panel1";
-			this.panel1.Size = new Size(165, 38);
-			this.panel1.TabIndex = 1;
+			this.tools_panel.BackColor = SystemColors.ControlDarkDark;
+			this.tools_panel.BorderStyle = BorderStyle.FixedSingle;
+			this.tools_panel.Controls.Add(this.pan_btn_up);
+			this.tools_panel.Controls.Add(this.pan_btn);
+			this.tools_panel.Controls.Add(this.btnWeb);
+			this.tools_panel.Controls.Add(this.btnAdd);
+			this.tools_panel.Controls.Add(this.lblCounter);
+			this.tools_panel.Location = new Point(4, 102);
+			this.tools_panel.Name = "tools_panel";
+			this.tools_panel.Size = new Size(165, 38);
+			this.tools_panel.TabIndex = 1;
 			// 
 			// pan_btn_up
 			// 
@@ -1352,18 +1346,18 @@ namespace Main_Dialog {
 			this.pan_btn.UseVisualStyleBackColor = true;
 			this.pan_btn.Click += new EventHandler(this.pan_btn_Click);
 			// 
-			// button2
+			// btnWeb
 			// 
-			this.button2.Anchor = ((AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Left));
-			this.button2.BackgroundImage = Main_Dialog.Properties.Resources.More_btn;
-			this.button2.BackgroundImageLayout = ImageLayout.Zoom;
-			this.button2.FlatStyle = FlatStyle.Flat;
-			this.button2.Location = new Point(1, 14);
-			this.button2.Name = "button2";
-			this.button2.Size = new Size(20, 20);
-			this.button2.TabIndex = 7;
-			this.button2.UseVisualStyleBackColor = true;
-			this.button2.Click += new EventHandler(this.button2_Click_1);
+			this.btnWeb.Anchor = ((AnchorStyles)(AnchorStyles.Bottom | AnchorStyles.Left));
+			this.btnWeb.BackgroundImage = Main_Dialog.Properties.Resources.More_btn;
+			this.btnWeb.BackgroundImageLayout = ImageLayout.Zoom;
+			this.btnWeb.FlatStyle = FlatStyle.Flat;
+			this.btnWeb.Location = new Point(1, 14);
+			this.btnWeb.Name = "btnWeb";
+			this.btnWeb.Size = new Size(20, 20);
+			this.btnWeb.TabIndex = 7;
+			this.btnWeb.UseVisualStyleBackColor = true;
+			this.btnWeb.Click += new EventHandler(this.btnWeb_Click);
 			// 
 			// btnAdd
 			// 
@@ -1379,25 +1373,25 @@ namespace Main_Dialog {
 			this.btnAdd.Visible = false;
 			this.btnAdd.Click += new EventHandler(this.btnAdd_Click);
 			// 
-			// textBox1
+			// txtSearch
 			// 
-			this.textBox1.BackColor = Color.DimGray;
-			this.textBox1.Location = new Point(79, 22);
-			this.textBox1.Name = "textBox1";
-			this.textBox1.Size = new Size(90, 20);
-			this.textBox1.TabIndex = 13;
-			this.textBox1.TextChanged += new EventHandler(this.textBox1_TextChanged);
-			this.textBox1.KeyUp += new KeyEventHandler(this.textBox1_KeyUp);
+			this.txtSearch.BackColor = Color.DimGray;
+			this.txtSearch.Location = new Point(79, 22);
+			this.txtSearch.Name = "txtSearch";
+			this.txtSearch.Size = new Size(90, 20);
+			this.txtSearch.TabIndex = 13;
+			this.txtSearch.TextChanged += new EventHandler(this.txtSearch_TextChanged);
+			this.txtSearch.KeyUp += new KeyEventHandler(this.txtSearch_KeyUp);
 			// 
-			// panel2
+			// start_panel
 			// 
-			this.panel2.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left));
-			this.panel2.AutoScroll = true;
-			this.panel2.BackColor = SystemColors.ButtonShadow;
-			this.panel2.Location = new Point(6, 563);
-			this.panel2.Name = "panel2";
-			this.panel2.Size = new Size(165, 448);
-			this.panel2.TabIndex = 1;
+			this.start_panel.Anchor = ((AnchorStyles)((AnchorStyles.Top | AnchorStyles.Bottom) | AnchorStyles.Left));
+			this.start_panel.AutoScroll = true;
+			this.start_panel.BackColor = SystemColors.ButtonShadow;
+			this.start_panel.Location = new Point(6, 563);
+			this.start_panel.Name = "start_panel";
+			this.start_panel.Size = new Size(165, 448);
+			this.start_panel.TabIndex = 1;
 			// 
 			// toolStrip1
 			// 
@@ -1473,8 +1467,8 @@ namespace Main_Dialog {
 			this.Max_File.Size = new Size(30, 30);
 			this.Max_File.TabIndex = 23;
 			this.Max_File.UseVisualStyleBackColor = true;
-			this.Max_File.Click += new EventHandler(this.button5_Click);
-			this.Max_File.MouseDown += new MouseEventHandler(this.button5_MouseDown);
+			this.Max_File.Click += new EventHandler(this.Max_File_Click);
+			this.Max_File.MouseDown += new MouseEventHandler(this.Max_File_MouseDown);
 			// 
 			// btn_vray
 			// 
@@ -1486,7 +1480,7 @@ namespace Main_Dialog {
 			this.btn_vray.Size = new Size(30, 30);
 			this.btn_vray.TabIndex = 21;
 			this.btn_vray.UseVisualStyleBackColor = true;
-			this.btn_vray.MouseClick += new MouseEventHandler(this.button3_MouseClick);
+			this.btn_vray.MouseClick += new MouseEventHandler(this.btn_vray_MouseClick);
 			// 
 			// btn_color_search
 			// 
@@ -1500,7 +1494,7 @@ namespace Main_Dialog {
 			this.btn_color_search.Size = new Size(46, 30);
 			this.btn_color_search.TabIndex = 19;
 			this.btn_color_search.UseVisualStyleBackColor = false;
-			this.btn_color_search.Click += new EventHandler(this.button3_Click_1);
+			this.btn_color_search.Click += new EventHandler(this.btn_color_search_Click);
 			// 
 			// Light_btn
 			// 
@@ -1514,17 +1508,17 @@ namespace Main_Dialog {
 			this.Light_btn.UseVisualStyleBackColor = true;
 			this.Light_btn.MouseDown += new MouseEventHandler(this.Light_btn_MouseDown);
 			// 
-			// button1
+			// btnRefreshCategory
 			// 
-			this.button1.BackgroundImage = Main_Dialog.Properties.Resources.refresh_btn;
-			this.button1.BackgroundImageLayout = ImageLayout.Stretch;
-			this.button1.FlatStyle = FlatStyle.Flat;
-			this.button1.Location = new Point(59, 22);
-			this.button1.Name = "button1";
-			this.button1.Size = new Size(20, 20);
-			this.button1.TabIndex = 14;
-			this.button1.UseVisualStyleBackColor = true;
-			this.button1.Click += new EventHandler(this.button1_Click_1);
+			this.btnRefreshCategory.BackgroundImage = Main_Dialog.Properties.Resources.refresh_btn;
+			this.btnRefreshCategory.BackgroundImageLayout = ImageLayout.Stretch;
+			this.btnRefreshCategory.FlatStyle = FlatStyle.Flat;
+			this.btnRefreshCategory.Location = new Point(59, 22);
+			this.btnRefreshCategory.Name = "btnRefreshCategory";
+			this.btnRefreshCategory.Size = new Size(20, 20);
+			this.btnRefreshCategory.TabIndex = 14;
+			this.btnRefreshCategory.UseVisualStyleBackColor = true;
+			this.btnRefreshCategory.Click += new EventHandler(this.btnRefreshCategory_Click);
 			// 
 			// btnMini
 			// 
@@ -1645,7 +1639,7 @@ namespace Main_Dialog {
 			this.btnPre.Size = new Size(20, 20);
 			this.btnPre.TabIndex = 1;
 			this.btnPre.UseVisualStyleBackColor = true;
-			this.btnPre.Click += new EventHandler(this.button1_Click);
+			this.btnPre.Click += new EventHandler(this.btnPre_Click);
 			// 
 			// pages1
 			// 
@@ -1665,13 +1659,13 @@ namespace Main_Dialog {
 			this.Controls.Add(this.btn_color_search);
 			this.Controls.Add(this.Light_btn);
 			this.Controls.Add(this.pages1);
-			this.Controls.Add(this.panel2);
-			this.Controls.Add(this.button1);
-			this.Controls.Add(this.textBox1);
+			this.Controls.Add(this.start_panel);
+			this.Controls.Add(this.btnRefreshCategory);
+			this.Controls.Add(this.txtSearch);
 			this.Controls.Add(this.btnMini);
 			this.Controls.Add(this.btnRefresh);
 			this.Controls.Add(this.btnClose);
-			this.Controls.Add(this.panel1);
+			this.Controls.Add(this.tools_panel);
 			this.Controls.Add(this.btnExtended);
 			this.Controls.Add(this.btnPost);
 			this.Controls.Add(this.btnHDRI);
@@ -1684,8 +1678,8 @@ namespace Main_Dialog {
 			this.Name = "MainDialog";
 			this.Size = new Size(172, 570);
 			this.Load += new EventHandler(this.MainDialog_Load);
-			this.panel1.ResumeLayout(false);
-			this.panel1.PerformLayout();
+			this.tools_panel.ResumeLayout(false);
+			this.tools_panel.PerformLayout();
 			this.toolStrip1.ResumeLayout(false);
 			this.toolStrip1.PerformLayout();
 			this.ResumeLayout(false);

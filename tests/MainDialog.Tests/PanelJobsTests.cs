@@ -93,7 +93,7 @@ public class PanelJobsTests
             string chairs = h.Root + "/Files/Objects/Chairs";
             h.Item("objects_menu", "Objects/Chairs").PerformClick();
             h.Click("btnMini");
-            toolbar tools = h.Panel.Controls.Find("panel1", true)[0].Controls.OfType<toolbar>().Single();
+            toolbar tools = h.Panel.Controls.Find("tools_panel", true)[0].Controls.OfType<toolbar>().Single();
             ((ComboBox)tools.Controls["merge_mode"]).SelectedIndex = 1;
             ((NumericUpDown)tools.Controls["merge_scale"]).Value = 150;
             h.Lines();
@@ -189,7 +189,7 @@ public class PanelJobsTests
             leaves[2].PerformClick();
             h.Click("btnPre");
             File.WriteAllText(leaves[1].Tag + "/File/NEW.mat", "");
-            h.Click("button1");
+            h.Click("btnRefreshCategory");
             Assert.True(leaves[1].Checked);
             Assert.Equal(3, h.Tiles().Count);
 
@@ -279,7 +279,7 @@ public class PanelJobsTests
             h.Lines();
             h.Click("btnClose");
             h.Click("btnRefresh");
-            h.Click("button2");
+            h.Click("btnWeb");
             Assert.Equal(new[] { Close, Reload, Run(h.Root + "/Files/Objects/Chairs", 6, 1, 1) }, h.Lines());
 
             h.Panel.activation_update("NONE");
@@ -294,7 +294,7 @@ public class PanelJobsTests
     {
         using (Harness h = new Harness())
         {
-            Panel bar = h.Get<Panel>("panel1");
+            Panel bar = h.Get<Panel>("tools_panel");
             int top = h.Gallery.Top;
             h.Click("btnMini");
             toolbar tools = bar.Controls.OfType<toolbar>().Single();
@@ -338,7 +338,7 @@ public class PanelJobsTests
                 "index\nversion\nchair?seat>stool\n/=O/Chairs>CHAIR2??/=O/Chairs>CHAIR1\nred chair?\n/=O/Chairs>CHAIR1\nmetal?\n/=M/Metal>GOLD\n");
         }))
         {
-            TextBox box = h.Get<TextBox>("textBox1");
+            TextBox box = h.Get<TextBox>("txtSearch");
             Assert.True(box.Visible);
             Harness.Raise(box, "OnGotFocus", EventArgs.Empty);
             Harness.Raise(box, "OnLostFocus", EventArgs.Empty);
@@ -500,7 +500,7 @@ public class PanelJobsTests
             h.Item("objects_menu", "Objects/Chairs").PerformClick();
             h.Panel.activation_update("Activated until 2027");
             h.Field<ToolStripMenuItem>(h.Panel, "homeToolStripMenuItem").PerformClick();
-            Panel home = h.Get<Panel>("panel2");
+            Panel home = h.Get<Panel>("start_panel");
             Assert.True(home.Visible);
             Assert.False(h.Gallery.Visible);
             Assert.Equal("Activated until 2027", home.Controls.OfType<VN_Home>().Single().Controls["lbl_active"].Text);
