@@ -204,7 +204,7 @@ namespace Main_Dialog.Classess
 
 
 
-                            button.btn_name = fileinfo[i].Name.ToString();
+                            button.btn_name = fileinfo[i].Name;
                             if (infosr1 != null)
                             {
                                 int indx = Array.IndexOf(infosr1, filename);
@@ -226,7 +226,7 @@ namespace Main_Dialog.Classess
                             { button.btn_new_name = ""; }
 
                             button.btn_num = (numberCounter + 1).ToString();
-                            button.file_path = fileinfo[i].FullName.ToString();
+                            button.file_path = fileinfo[i].FullName;
                             button.State = state;
 
                             // Both thumbnail paths come from the upper-cased file name with its
@@ -402,7 +402,7 @@ namespace Main_Dialog.Classess
         /// Recursively mirrors folders under address as menu items, capped at nine levels by
         /// counter. Any IO error silently drops that branch.
         /// </summary>
-        public void CreateMenu(ToolStripMenuItem tol1, string address, int counter)
+        public void CreateMenu(ToolStripMenuItem parent, string address, int counter)
         {
             counter++;
             if (counter < 10)
@@ -411,7 +411,7 @@ namespace Main_Dialog.Classess
                 {
                     DirectoryInfo di = new DirectoryInfo(address);
                     DirectoryInfo[] di1 = di.GetDirectories();
-                    if (tol1 == null)
+                    if (parent == null)
                     {
 
                         ToolStripMenuItem v = new ToolStripMenuItem();
@@ -441,19 +441,19 @@ namespace Main_Dialog.Classess
                         v.Click += new EventHandler(menu_click);
                         v.Text = di.Name;
                         v.Tag = di.FullName;
-                        tol1.DropDownItems.Add(v);
+                        parent.DropDownItems.Add(v);
                         // A folder holding File or Pic is a category leaf, so its subfolders are
                         // not shown.
-                        bool fnd = true;
+                        bool is_branch = true;
                         for (int j = 0; j < di1.Length; j++)
                         {
                             if (di1[j].Name.ToUpper(new CultureInfo("en-US", false)) == "FILE" ||
                                 di1[j].Name.ToUpper(new CultureInfo("en-US", false)) == "PIC")
                             {
-                                fnd = false;
+                                is_branch = false;
                             }
                         }
-                        if (fnd)
+                        if (is_branch)
                         {
                             for (int j = 0; j < di1.Length; j++)
                             {
@@ -474,13 +474,13 @@ namespace Main_Dialog.Classess
         /// whose parent equals state are children. Non-numeric entries make int.Parse throw, and a
         /// cycle in the indexes recurses without end.
         /// </summary>
-        public void menu_creator(ToolStripMenuItem tol1, string[] txt1, string[] txt2, int state, string adress)
+        public void menu_creator(ToolStripMenuItem parent, string[] txt1, string[] txt2, int state, string adress)
         {
             for (int k = 0; k < txt1.Length; k++)
             {
                 if (txt2.Length > k && txt2[k].Length > 0 && int.Parse(txt2[k]) == state)
                 {
-                    if (tol1 == null)
+                    if (parent == null)
                     {
                         ToolStripMenuItem v = new ToolStripMenuItem();
                         v.Click += new EventHandler(menu_click);
@@ -504,7 +504,7 @@ namespace Main_Dialog.Classess
                         v.Text = txt1[k];
                         v.Tag = adress + "/" + txt1[k];
                         menu_creator(v, txt1, txt2, k, adress + "/" + txt1[k]);
-                        tol1.DropDownItems.Add(v);
+                        parent.DropDownItems.Add(v);
                     }
                 }
             }
@@ -573,9 +573,9 @@ namespace Main_Dialog.Classess
                     button.fullpath = clicker_path;
 
                     // Cutting four characters drops ".mse"; for ".ms" below it is three.
-                    button.btn_name = fileinfo[i].Name.ToString().Remove(fileinfo[i].Name.Length - 4);
+                    button.btn_name = fileinfo[i].Name.Remove(fileinfo[i].Name.Length - 4);
                     button.btn_num = (numberCounter + 1).ToString();
-                    button.file_path = fileinfo[i].FullName.ToString();
+                    button.file_path = fileinfo[i].FullName;
                     button.image_path = "1";
                     button.image_Big = "";
                     state = 5;
@@ -608,9 +608,9 @@ namespace Main_Dialog.Classess
 
                     }
                     button.fullpath = clicker_path;
-                    button.btn_name = fileinfo2[i].Name.ToString().Remove(fileinfo2[i].Name.Length - 3);
+                    button.btn_name = fileinfo2[i].Name.Remove(fileinfo2[i].Name.Length - 3);
                     button.btn_num = (numberCounter + 1).ToString();
-                    button.file_path = fileinfo2[i].FullName.ToString();
+                    button.file_path = fileinfo2[i].FullName;
                     button.image_path = "1";
                     button.image_Big = "";
                     state = 5;

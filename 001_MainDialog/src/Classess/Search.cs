@@ -166,7 +166,7 @@ namespace Main_Dialog.Classess
             {
                 for (int i = 1; i < cur.Length; i++)
                 {
-                    string word = cur.Remove(cur.Length - i); ;
+                    string word = cur.Remove(cur.Length - i);
                     if (mai.Contains(word))
                     {
                         per++;
@@ -174,7 +174,7 @@ namespace Main_Dialog.Classess
                 }
                 for (int i = 1; i < cur.Length; i++)
                 {
-                    string word = cur.Remove(0, i); ;
+                    string word = cur.Remove(0, i);
                     if (mai.Contains(word))
                     {
                         per++;
@@ -615,12 +615,12 @@ namespace Main_Dialog.Classess
                     FileInfo[] f_info = di[i].GetFiles("*.jpg");
                     for (int j = 0; j < f_info.Length; j++)
                     {
-                        if (!color_file.Contains(f_info[j].FullName.ToString()))
+                        if (!color_file.Contains(f_info[j].FullName))
                         {
                             // The colour is taken first, so a thumbnail that cannot be read adds
                             // no path without a colour to the parallel lists.
                             color_rgb.Add(average_color(f_info[j].FullName));
-                            color_file.Add(f_info[j].FullName.ToString());
+                            color_file.Add(f_info[j].FullName);
                         }
                     }
                     number += f_info.Length;

@@ -119,14 +119,14 @@ namespace Main_Dialog.Classess
            for (int k = 0; k < di1.Length; k++)
                 {
 
-                    if (di1[k].Name.ToString().ToUpper(new CultureInfo("en-US", false)) != "MAX" &&
-                        di1[k].Name.ToString().ToUpper(new CultureInfo("en-US", false)) != "MAT" &&
-                        di1[k].Name.ToString().ToUpper(new CultureInfo("en-US", false)) != "PIC" &&
-                        di1[k].Name.ToString().ToUpper(new CultureInfo("en-US", false)) != "PERSIAN"
+                    if (di1[k].Name.ToUpper(new CultureInfo("en-US", false)) != "MAX" &&
+                        di1[k].Name.ToUpper(new CultureInfo("en-US", false)) != "MAT" &&
+                        di1[k].Name.ToUpper(new CultureInfo("en-US", false)) != "PIC" &&
+                        di1[k].Name.ToUpper(new CultureInfo("en-US", false)) != "PERSIAN"
                         )
                     {
                         counter++;
-                        categories[categories.Count - 2] += di1[k].Name.ToString() + ",";
+                        categories[categories.Count - 2] += di1[k].Name + ",";
                         categories[categories.Count - 1] += number + ",";
 
                         this.menues(di1[k].FullName, counter - number2, number2);

@@ -51,18 +51,18 @@ namespace Main_Dialog.Classess
             using (StreamReader reader = new StreamReader(Input_Ies_Path))
             {
 
-                bool t = false;
+                bool at_end = false;
 
                 string txt = "";
                 bool start_hold = false;
 
                 // Lines after the first line containing "TILT" are joined with spaces into buffer.
-                // t is read before ReadLine, so one extra empty line can be appended at the end,
+                // at_end is read before ReadLine, so one extra empty line can be appended at the end,
                 // which the null check turns into "".
-                while (!t)
+                while (!at_end)
                 {
 
-                    t = reader.EndOfStream;
+                    at_end = reader.EndOfStream;
 
                     txt = reader.ReadLine() ?? "";
 
