@@ -35,7 +35,7 @@ namespace VN_Web
             if (folder == "")
                 return;
             files library = new files();
-            library._readonly(folder);
+            library.clear_readonly(folder);
             label_folder.Content = folder + "   " + library.files_count(0, folder) + " files";
         }
     }

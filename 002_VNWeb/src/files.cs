@@ -8,7 +8,7 @@ namespace VN_Web
         /// Recursively sets every file under the directory to Normal, clearing read-only. Files
         /// that fail are skipped, and a missing directory does nothing.
         /// </summary>
-        public void _readonly(string directory)
+        public void clear_readonly(string directory)
         {
             DirectoryInfo folder = new DirectoryInfo(directory);
             if (!folder.Exists)
@@ -24,7 +24,7 @@ namespace VN_Web
             DirectoryInfo[] folders = folder.GetDirectories();
             for (int i = 0; i < folders.Length; i++)
             {
-                _readonly(folders[i].FullName);
+                clear_readonly(folders[i].FullName);
             }
         }
 

@@ -17,12 +17,12 @@ namespace VN_Web
         private void create_pressed(object sender, RoutedEventArgs e)
         {
             string selected = "";
-            for(int i = 0; i < canvas1.Children.Count; i++)
+            for(int i = 0; i < drives_canvas.Children.Count; i++)
             {
                 // Assumes the canvas holds only radio buttons.
-                RadioButton g = (RadioButton)canvas1.Children[i];
-                if (g.IsChecked == true)
-                    selected = g.Tag.ToString();
+                RadioButton radio = (RadioButton)drives_canvas.Children[i];
+                if (radio.IsChecked == true)
+                    selected = radio.Tag.ToString();
             }
 
             try
@@ -42,8 +42,6 @@ namespace VN_Web
         {
             int space_biggest = 0;
             int selected = 0;
-
-            Directory.GetLogicalDrives();
 
             DriveInfo[] alldrives = DriveInfo.GetDrives();
             for(int i = 0; i < alldrives.Length; i++)
@@ -65,7 +63,7 @@ namespace VN_Web
                 RadioButton radioButton = new RadioButton();
                 // Truncates to whole MB, then shows GB with three decimals. For example,
                 // 123456789012 bytes becomes 123456 MB, shown as 123.456 GB.
-                radioButton.Content = alldrives[i].ToString() + "         Free Space: " + (float)((int)(free_space / 1000000f) / 1000f) + "  GB";
+                radioButton.Content = alldrives[i].ToString() + "         Free Space: " + (int)(free_space / 1000000f) / 1000f + "  GB";
                 radioButton.Height = 30;
                 radioButton.Tag = alldrives[i].ToString();
                 // Rows are 40 px apart, and child index i matches drive index i, which the
@@ -78,14 +76,14 @@ namespace VN_Web
                     radioButton.Foreground = System.Windows.Media.Brushes.Red;
                 if (free_space / 1000000000f > 60)
                     radioButton.Foreground = System.Windows.Media.Brushes.Green;
-                canvas1.Children.Add(radioButton);
+                drives_canvas.Children.Add(radioButton);
             }
             // With no drives the canvas is empty, and the index throws.
             try
             {
-                RadioButton x = (RadioButton)canvas1.Children[selected];
-                x.Foreground = System.Windows.Media.Brushes.Green;
-                x.IsChecked = true;
+                RadioButton preselected = (RadioButton)drives_canvas.Children[selected];
+                preselected.Foreground = System.Windows.Media.Brushes.Green;
+                preselected.IsChecked = true;
             }
             catch
             {

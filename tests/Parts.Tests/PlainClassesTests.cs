@@ -46,7 +46,7 @@ public class PlainClassesTests : IDisposable
         string[] all = Directory.GetFiles(root + "/VN Plugin", "*", SearchOption.AllDirectories);
         foreach (string file in all) File.SetAttributes(file, FileAttributes.ReadOnly);
         VN_Web.files library = new VN_Web.files();
-        library._readonly(root + "/VN Plugin");
+        library.clear_readonly(root + "/VN Plugin");
         Assert.All(all, file => Assert.False(File.GetAttributes(file).HasFlag(FileAttributes.ReadOnly)));
         Assert.Equal(3, library.files_count(0, root + "/VN Plugin"));
         Assert.Equal(0, library.files_count(0, root + "/none"));
