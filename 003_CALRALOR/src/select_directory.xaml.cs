@@ -14,58 +14,57 @@ namespace CALRALOR
 
         void found_directories(object sender, RoutedEventArgs e)
         {
-            int gb = 0;
+            int space_biggest = 0;
             int found_index = 0;
-            string[] d = Directory.GetLogicalDrives();
-            DriveInfo[] s = DriveInfo.GetDrives();
-            for (int i = 0; i < s.Length; i++)
+            DriveInfo[] alldrives = DriveInfo.GetDrives();
+            for (int i = 0; i < alldrives.Length; i++)
             {
-                float tsz = 0;
+                float free_space = 0;
                 try
                 {
                     // Drives that throw here, such as ones not ready, stay at 0.
-                    tsz = s[i].TotalFreeSpace;
+                    free_space = alldrives[i].TotalFreeSpace;
                 }
                 catch
                 {
                 }
                 // Whole decimal gigabytes (10^9 bytes); strictly greater, so the first of equal
                 // drives wins, and unreadable drives (0) are never preselected.
-                if ((int)(tsz / 1000000000) > gb)
+                if ((int)(free_space / 1000000000) > space_biggest)
                 {
-                    gb = (int)(tsz / 1000000000);
+                    space_biggest = (int)(free_space / 1000000000);
                     found_index = i;  
                 }
 
-                RadioButton xx = new RadioButton();
-                xx.Content = s[i].ToString() + "         Free Space: " +
-                    ((float)(int)(tsz / 1000000) / 1000) +
+                RadioButton radioButton = new RadioButton();
+                radioButton.Content = alldrives[i].ToString() + "         Free Space: " +
+                    ((float)(int)(free_space / 1000000) / 1000) +
                     "  GB";
 
-                xx.Height = 30;
-                xx.Tag = s[i].ToString();
-                xx.Margin = new Thickness(10, (30 + i * 40), 0, 0);
-                xx.VerticalAlignment = System.Windows.VerticalAlignment.Top;
-                xx.Foreground = Brushes.LightGray;
+                radioButton.Height = 30;
+                radioButton.Tag = alldrives[i].ToString();
+                radioButton.Margin = new Thickness(10, (30 + i * 40), 0, 0);
+                radioButton.VerticalAlignment = System.Windows.VerticalAlignment.Top;
+                radioButton.Foreground = Brushes.LightGray;
                 // Between 15 and 60 GB the label stays light grey.
-                if (tsz / 1000000000 < 15)
+                if (free_space / 1000000000 < 15)
                 {
-                    xx.Foreground = Brushes.Red;
+                    radioButton.Foreground = Brushes.Red;
                 }
-                if (tsz / 1000000000 > 60)
+                if (free_space / 1000000000 > 60)
                 {
-                    xx.Foreground = Brushes.Green;
+                    radioButton.Foreground = Brushes.Green;
                 }
-                canvas1.Children.Add(xx);
+                drives_canvas.Children.Add(radioButton);
             }
 
             try
             {
                 // Canvas child i is drive i only because exactly one button is added per drive, in
                 // order; the catch covers an empty drive list.
-                RadioButton temp_rd = (RadioButton)canvas1.Children[(int)found_index];
-                temp_rd.Foreground = Brushes.Green;
-                temp_rd.IsChecked = true;
+                RadioButton preselected = (RadioButton)drives_canvas.Children[found_index];
+                preselected.Foreground = Brushes.Green;
+                preselected.IsChecked = true;
             }
             catch
             {
@@ -80,20 +79,20 @@ namespace CALRALOR
 
         void create_pressed(object sender, RoutedEventArgs e)
         {
-            string index = "";
+            string selected = "";
             // Buttons sharing the canvas form one group, so at most one is checked.
-            for (int i = 0; i < canvas1.Children.Count; i++)
+            for (int i = 0; i < drives_canvas.Children.Count; i++)
             {
-                RadioButton fs = (RadioButton)canvas1.Children[i];
-                if (fs.IsChecked == true)
+                RadioButton radio = (RadioButton)drives_canvas.Children[i];
+                if (radio.IsChecked == true)
                 {
-                    index = fs.Tag.ToString();
+                    selected = radio.Tag.ToString();
                 }
 
             }
             try
             {
-                Directory.CreateDirectory(index + "\\seldevio");
+                Directory.CreateDirectory(selected + "\\seldevio");
             }
             catch
             {
