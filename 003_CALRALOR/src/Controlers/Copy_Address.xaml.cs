@@ -21,9 +21,9 @@ namespace CALRALOR.Controlers
 	{
 		private static Publics variables = new Publics();
 
-        public string[] str3;
-        public string str1 = "";
-        public string str2 = "";
+        public string[] format_parts;
+        public string main_file = "";
+        public string textures_list = "";
 		public int Ftp_Id = 0;
 		public int formats = 0;
 
@@ -50,24 +50,24 @@ namespace CALRALOR.Controlers
 			Button b = new Button();
 			b.Click += on_click;
 			b.MouseRightButtonDown += on_click_right;
-			b.Content = this.str1;
+			b.Content = this.main_file;
 			b.Width = this.Width;
 			b.Height = 25;
 			b.Background = new SolidColorBrush(Color.FromArgb(100, 31, 95, 0));
 			mainpanel.Children.Add(b);
 
 
-			if (str3 != null)
+			if (format_parts != null)
 			{
-				if (str3.Length > 2)
+				if (format_parts.Length > 2)
 				{
 					// Index 0 is the base path and index 1 is the file name, so format names start
 					// at index 2. For example {"base","Chair","FBX"} gives base//FBX_Chair.Zip.
-					for (int i = 2; i < str3.Length; i++)
+					for (int i = 2; i < format_parts.Length; i++)
 					{
 						Label lb2 = new Label();
-						lb2.Content = str3[i];
-						if (str3[i] == "FBX_Cor")
+						lb2.Content = format_parts[i];
+						if (format_parts[i] == "FBX_Cor")
 							lb2.Content = "FBX CORONA";
 						lb2.FontSize = 18;
 						lb2.FontWeight = FontWeights.Bold;
@@ -77,7 +77,7 @@ namespace CALRALOR.Controlers
 						Button b2 = new Button();
 						b2.Click += on_click;
 						b2.MouseRightButtonDown += on_click_right;
-						b2.Content =  str3[0] + "//" + str3[i] + "_" + str3[1] + ".Zip";
+						b2.Content =  format_parts[0] + "//" + format_parts[i] + "_" + format_parts[1] + ".Zip";
 						b2.Width = this.Width;
 						b2.Height = 25;
 						b2.Background = new SolidColorBrush(Color.FromArgb(100, 31, 95, 0));
@@ -112,7 +112,6 @@ namespace CALRALOR.Controlers
 		private void on_click_right(object sender, RoutedEventArgs e)
 		{
 			string str = (sender as Button).Content.ToString().Replace(" ", "%20");
-			str = str.Replace(" ", "%20");
 
 			try
 			{
@@ -150,7 +149,7 @@ namespace CALRALOR.Controlers
 
 			try
 			{
-				using (Stream stream = wc.OpenRead(str2))
+				using (Stream stream = wc.OpenRead(textures_list))
 				{
 					if (stream != null)
 					{
@@ -160,7 +159,7 @@ namespace CALRALOR.Controlers
 							// ReadLine return null, so Split throws and the inner catch leaves
 							// file_num as null.
 							local_client = new StreamReader(stream, Encoding.Default);
-                            file_num = local_client.ReadLine().Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries); ;
+                            file_num = local_client.ReadLine().Split(new string[] { "?" }, StringSplitOptions.RemoveEmptyEntries);
 						}
 						catch { }
 					}

@@ -73,9 +73,9 @@ namespace CALRALOR.Controlers
         private void pic_btn_MouseRightButtonUp(object sender, MouseButtonEventArgs e)
         {
             Copy_Address links = new Copy_Address();
-            links.str1 = item_url + ".Zip";
-            links.str2 = item_url + ".txt";
-            links.str3 = new[] { variables.Ftp1 + fullpath, item_name };
+            links.main_file = item_url + ".Zip";
+            links.textures_list = item_url + ".txt";
+            links.format_parts = new[] { variables.Ftp1 + fullpath, item_name };
             links.Ftp_Id = 1;
             links.Show();
         }
