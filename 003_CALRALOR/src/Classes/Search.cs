@@ -47,8 +47,8 @@ namespace CALRALOR.Classes
                     {
                         if (search_value[t] == search_value[r])
                         {
-                            string[] path1 = search_buttons[r].Split(new[] { Convert.ToChar("?") }, StringSplitOptions.RemoveEmptyEntries);
-                            string[] path2 = search_buttons[t].Split(new[] { Convert.ToChar("?") }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] path1 = search_buttons[r].Split(new[] { '?' }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] path2 = search_buttons[t].Split(new[] { '?' }, StringSplitOptions.RemoveEmptyEntries);
                             for (int i = 0; i < path2.Length; i++)
                             {
                                 if (!path1.Contains(path2[i]))
@@ -88,12 +88,12 @@ namespace CALRALOR.Classes
                         // Each stored entry is two lines: "keyword?translation" then a
                         // "?"-separated list of asset paths. Only the text before the first "?"
                         // becomes the keyword.
-                        search_value.Add(item_to_write.Split(new[] { Convert.ToChar("?") }, StringSplitOptions.RemoveEmptyEntries)[0]);
+                        search_value.Add(item_to_write.Split(new[] { '?' }, StringSplitOptions.RemoveEmptyEntries)[0]);
                         try
                         {
                             // An entry with no translation part throws here and gets "" instead,
                             // so the three lists always stay the same length.
-                            search_translate.Add(item_to_write.Split(new[] { Convert.ToChar("?") }, StringSplitOptions.RemoveEmptyEntries)[1]);
+                            search_translate.Add(item_to_write.Split(new[] { '?' }, StringSplitOptions.RemoveEmptyEntries)[1]);
                         }
                         catch
                         {
@@ -183,14 +183,14 @@ namespace CALRALOR.Classes
             List<string> result = new List<string>();
             List<int> result_cunter = new List<int>();
 
-            string[] words = value.ToUpper().Split(new[] { Convert.ToChar("+") }, StringSplitOptions.RemoveEmptyEntries);
+            string[] words = value.ToUpper().Split(new[] { '+' }, StringSplitOptions.RemoveEmptyEntries);
             for (int i = 0; i < words.Length; i++)
             {
                 for (int r = 0; r < search_value.Count; r++)
                 {
                     // The translation field can hold several ">"-separated alternatives. Each one
                     // adds its own score.
-                    string[] path_2 = search_translate[r].ToUpper().Split(new[] { Convert.ToChar(">") }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] path_2 = search_translate[r].ToUpper().Split(new[] { '>' }, StringSplitOptions.RemoveEmptyEntries);
                     int persent = percentage(words[i], search_value[r]);                 
 
                     for (int t = 0; t < path_2.Length; t++)
@@ -201,7 +201,7 @@ namespace CALRALOR.Classes
                     // pull in assets. For example a single shared letter scores 1.
                     if (persent > 1)
                     {
-                        string[] path_1 = search_buttons[r].Split(new[] { Convert.ToChar("?") }, StringSplitOptions.RemoveEmptyEntries);
+                        string[] path_1 = search_buttons[r].Split(new[] { '?' }, StringSplitOptions.RemoveEmptyEntries);
                         for (int t = 0; t < path_1.Length; t++)
                         {
                             int tim = result.FindIndex(x => x == path_1[t]);
@@ -428,13 +428,13 @@ namespace CALRALOR.Classes
         int menu_search(string val)
         {
             int persent = 0;
-            string[] words = val.Split(new[] { Convert.ToChar("+") }, StringSplitOptions.RemoveEmptyEntries);
+            string[] words = val.Split(new[] { '+' }, StringSplitOptions.RemoveEmptyEntries);
             for (int r = 0; r < menu_list.Count; r++)
             {
                 int persent_2 = 0;
                 for (int t = 0; t < words.Length; t++)
                 {
-                    string[] words_menu = menu_list[r].Tag.ToString().Split(new[] { Convert.ToChar("/") }, StringSplitOptions.RemoveEmptyEntries);
+                    string[] words_menu = menu_list[r].Tag.ToString().Split(new[] { '/' }, StringSplitOptions.RemoveEmptyEntries);
                     for (int i = 0; i < words_menu.Length; i++)
                     {
                         persent_2 = persent_2 + percentage(words[t], words_menu[i]);
@@ -489,7 +489,7 @@ namespace CALRALOR.Classes
                         path = path.Replace("/=T/", "/Textures/");
                         // Split before ">" is replaced, so path_3[0] is the folder and path_3[1]
                         // the asset name.
-                        string[] path_3 = path.Split(Convert.ToChar(">"));
+                        string[] path_3 = path.Split('>');
                         path = path.Replace(">", "/Pic/");
                         // An asset counts as local only if both its preview and its File folder
                         // exist. Otherwise it goes to the download panel, unless the search is
@@ -612,7 +612,7 @@ namespace CALRALOR.Classes
                     FileInfo[] ded = dede[r].GetFiles("*.jpg");
                     for (int tr = 0; tr < ded.Length; tr++)
                     {
-                        if (!(color_file.Contains(ded[tr].FullName.ToString())))
+                        if (!(color_file.Contains(ded[tr].FullName)))
                         {
                             // The colour is taken first, so a preview that cannot be read adds no
                             // path without a colour to the parallel lists.
@@ -801,8 +801,8 @@ namespace CALRALOR.Classes
             br_1.GradientStops.Add(new GradientStop(searching_col, 0));
             // The panel background becomes a bar filled with the search colour up to the fraction
             // done. For example 50 of 200 files puts the edge at 0.25.
-            br_1.GradientStops.Add(new GradientStop(searching_col, ((double)e.ProgressPercentage) / ((double)max_files)));
-            br_1.GradientStops.Add(new GradientStop(Colors.Black, ((double)e.ProgressPercentage) / ((double)max_files) + 0.01));
+            br_1.GradientStops.Add(new GradientStop(searching_col, (double)e.ProgressPercentage / max_files));
+            br_1.GradientStops.Add(new GradientStop(Colors.Black, (double)e.ProgressPercentage / max_files + 0.01));
             br_1.GradientStops.Add(new GradientStop(Colors.Black, 1));
             wrap_panel.Background = br_1;
         }

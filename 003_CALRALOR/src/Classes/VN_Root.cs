@@ -1,15 +1,4 @@
-using System.Linq.Expressions;
-using System.Windows.Threading;
-using System.Windows;
-using System.Windows.Controls;
 using System.IO;
-using Microsoft.Win32;
-using CALRALOR.Controlers;
-using System.Windows.Media.Animation;
-using Newtonsoft.Json;
-using Newtonsoft.Json.Linq;
-using System.Management;
-using System.Net.Http;
 
 
 

@@ -261,13 +261,13 @@ namespace CALRALOR.Controlers
                 // empty lines, gets written.
                 if (endTo <= file_main.Count)
                 {
-                    string fname = remove_extention(file_main[i].Name.ToString());
+                    string fname = remove_extention(file_main[i].Name);
 
                     // Remove(0, 3) drops a drive prefix such as "D:\", so each file keeps its
                     // source folder path inside the item folder. For example,
                     // D:\Lib\File\chair.max is staged as chair\Lib\File\chair.max.
-                    string FOBJECT = fname + "\\" + file_main[i].FullName.ToString().Remove(0, 3);
-                    Copyer.CopyFileSingle(file_main[i].FullName.ToString(), destination + @"\" + FOBJECT);
+                    string FOBJECT = fname + "\\" + file_main[i].FullName.Remove(0, 3);
+                    Copyer.CopyFileSingle(file_main[i].FullName, destination + @"\" + FOBJECT);
 
                     // Two material-sample names are tried, one with a leading "0" and one without.
                     // Whichever exists ends up in the zip.
@@ -381,21 +381,21 @@ namespace CALRALOR.Controlers
             DirectoryInfo[] g = di.GetDirectories();
             for (int d = 0; d < g.Length; d++)
             {
-                if (g[d].Name.ToString().ToUpper() != "FILE" && g[d].Name.ToString().ToUpper() != "PIC" && g[d].Name.ToString().ToUpper() != "SMALLPIC" && g[d].Name.ToString().ToUpper() != "MS" && g[d].Name.ToString().ToUpper() != "HELP" && g[d].Name.ToString().ToUpper() != "CORONA_FILE")
+                if (g[d].Name.ToUpper() != "FILE" && g[d].Name.ToUpper() != "PIC" && g[d].Name.ToUpper() != "SMALLPIC" && g[d].Name.ToUpper() != "MS" && g[d].Name.ToUpper() != "HELP" && g[d].Name.ToUpper() != "CORONA_FILE")
                 {
                     // counter is raised before the recursive call, so counter - 1 is this folder's
                     // own index, and its children receive it as their parent. For example, with A
                     // containing A1, and then B, the lists read "A,A1,B" and "-1,0,-1". counter
                     // must be reset to 0 before each top-level walk.
                     counter += 1;
-                    menue_text1 += g[d].Name.ToString() + ",";
+                    menue_text1 += g[d].Name + ",";
                     menue_text2 += number + ",";
                     menues(g[d].FullName, counter - 1);
                 }
-                else if (g[d].Name.ToString().ToLower() != "file" && g[d].Name.ToString().ToLower() != "pic" && g[d].Name.ToString().ToLower() != "smallpic" && g[d].Name.ToString().ToLower() != "ms" && g[d].Name.ToString().ToLower() != "help" && g[d].Name.ToString().ToLower() != "corona_file")
+                else if (g[d].Name.ToLower() != "file" && g[d].Name.ToLower() != "pic" && g[d].Name.ToLower() != "smallpic" && g[d].Name.ToLower() != "ms" && g[d].Name.ToLower() != "help" && g[d].Name.ToLower() != "corona_file")
                 {
                     counter += 1;
-                    menue_text1 += g[d].Name.ToString() + ",";
+                    menue_text1 += g[d].Name + ",";
                     menue_text2 += number + ",";
                     menues(g[d].FullName, counter - 1);
                 }
@@ -411,17 +411,17 @@ namespace CALRALOR.Controlers
             DirectoryInfo[] g = di.GetDirectories();
             for (int d = 0; d < g.Length; d++)
             {
-                if (g[d].Name.ToString().ToUpper() != "FILE" && g[d].Name.ToString().ToUpper() != "PIC" && g[d].Name.ToString().ToUpper() != "SMALLPIC" && g[d].Name.ToString().ToUpper() != "MS" && g[d].Name.ToString().ToUpper() != "HELP" && g[d].Name.ToString().ToUpper() != "CORONA_FILE")
+                if (g[d].Name.ToUpper() != "FILE" && g[d].Name.ToUpper() != "PIC" && g[d].Name.ToUpper() != "SMALLPIC" && g[d].Name.ToUpper() != "MS" && g[d].Name.ToUpper() != "HELP" && g[d].Name.ToUpper() != "CORONA_FILE")
                 {
                     counter += 1;
-                    menue_text3 += g[d].Name.ToString() + ",";
+                    menue_text3 += g[d].Name + ",";
                     menue_text4 += number + ",";
                     menues2(g[d].FullName, counter - 1);
                 }
-                else if (g[d].Name.ToString().ToLower() != "file" && g[d].Name.ToString().ToLower() != "pic" && g[d].Name.ToString().ToLower() != "smallpic" && g[d].Name.ToString().ToLower() != "ms" && g[d].Name.ToString().ToLower() != "help" && g[d].Name.ToString().ToLower() != "corona_file")
+                else if (g[d].Name.ToLower() != "file" && g[d].Name.ToLower() != "pic" && g[d].Name.ToLower() != "smallpic" && g[d].Name.ToLower() != "ms" && g[d].Name.ToLower() != "help" && g[d].Name.ToLower() != "corona_file")
                 {
                     counter += 1;
-                    menue_text3 += g[d].Name.ToString() + ",";
+                    menue_text3 += g[d].Name + ",";
                     menue_text4 += number + ",";
                     menues2(g[d].FullName, counter - 1);
                 }
@@ -433,17 +433,17 @@ namespace CALRALOR.Controlers
             DirectoryInfo[] g = di.GetDirectories();
             for (int d = 0; d < g.Length; d++)
             {
-                if (g[d].Name.ToString().ToUpper() != "FILE" && g[d].Name.ToString().ToUpper() != "PIC" && g[d].Name.ToString().ToUpper() != "SMALLPIC" && g[d].Name.ToString().ToUpper() != "MS" && g[d].Name.ToString().ToUpper() != "HELP" && g[d].Name.ToString().ToUpper() != "CORONA_FILE")
+                if (g[d].Name.ToUpper() != "FILE" && g[d].Name.ToUpper() != "PIC" && g[d].Name.ToUpper() != "SMALLPIC" && g[d].Name.ToUpper() != "MS" && g[d].Name.ToUpper() != "HELP" && g[d].Name.ToUpper() != "CORONA_FILE")
                 {
                     counter += 1;
-                    menue_text5 += g[d].Name.ToString() + ",";
+                    menue_text5 += g[d].Name + ",";
                     menue_text6 += number + ",";
                     menues3(g[d].FullName, counter - 1);
                 }
-                else if (g[d].Name.ToString().ToLower() != "file" && g[d].Name.ToString().ToLower() != "pic" && g[d].Name.ToString().ToLower() != "smallpic" && g[d].Name.ToString().ToLower() != "ms" && g[d].Name.ToString().ToLower() != "help" && g[d].Name.ToString().ToLower() != "corona_file")
+                else if (g[d].Name.ToLower() != "file" && g[d].Name.ToLower() != "pic" && g[d].Name.ToLower() != "smallpic" && g[d].Name.ToLower() != "ms" && g[d].Name.ToLower() != "help" && g[d].Name.ToLower() != "corona_file")
                 {
                     counter += 1;
-                    menue_text5 += g[d].Name.ToString() + ",";
+                    menue_text5 += g[d].Name + ",";
                     menue_text6 += number + ",";
                     menues3(g[d].FullName, counter - 1);
                 }
@@ -455,17 +455,17 @@ namespace CALRALOR.Controlers
             DirectoryInfo[] g = di.GetDirectories();
             for (int d = 0; d < g.Length; d++)
             {
-                if (g[d].Name.ToString().ToUpper() != "FILE" && g[d].Name.ToString().ToUpper() != "PIC" && g[d].Name.ToString().ToUpper() != "SMALLPIC" && g[d].Name.ToString().ToUpper() != "MS" && g[d].Name.ToString().ToUpper() != "HELP" && g[d].Name.ToString().ToUpper() != "CORONA_FILE")
+                if (g[d].Name.ToUpper() != "FILE" && g[d].Name.ToUpper() != "PIC" && g[d].Name.ToUpper() != "SMALLPIC" && g[d].Name.ToUpper() != "MS" && g[d].Name.ToUpper() != "HELP" && g[d].Name.ToUpper() != "CORONA_FILE")
                 {
                     counter += 1;
-                    menue_text7 += g[d].Name.ToString() + ",";
+                    menue_text7 += g[d].Name + ",";
                     menue_text8 += number + ",";
                     menues4(g[d].FullName, counter - 1);
                 }
-                else if (g[d].Name.ToString().ToLower() != "file" && g[d].Name.ToString().ToLower() != "pic" && g[d].Name.ToString().ToLower() != "smallpic" && g[d].Name.ToString().ToLower() != "ms" && g[d].Name.ToString().ToLower() != "help" && g[d].Name.ToString().ToLower() != "corona_file")
+                else if (g[d].Name.ToLower() != "file" && g[d].Name.ToLower() != "pic" && g[d].Name.ToLower() != "smallpic" && g[d].Name.ToLower() != "ms" && g[d].Name.ToLower() != "help" && g[d].Name.ToLower() != "corona_file")
                 {
                     counter += 1;
-                    menue_text7 += g[d].Name.ToString() + ",";
+                    menue_text7 += g[d].Name + ",";
                     menue_text8 += number + ",";
                     menues4(g[d].FullName, counter - 1);
                 }
@@ -477,17 +477,17 @@ namespace CALRALOR.Controlers
             DirectoryInfo[] g = di.GetDirectories();
             for (int d = 0; d < g.Length; d++)
             {
-                if (g[d].Name.ToString().ToUpper() != "FILE" && g[d].Name.ToString().ToUpper() != "PIC" && g[d].Name.ToString().ToUpper() != "SMALLPIC" && g[d].Name.ToString().ToUpper() != "MS" && g[d].Name.ToString().ToUpper() != "HELP" && g[d].Name.ToString().ToUpper() != "CORONA_FILE")
+                if (g[d].Name.ToUpper() != "FILE" && g[d].Name.ToUpper() != "PIC" && g[d].Name.ToUpper() != "SMALLPIC" && g[d].Name.ToUpper() != "MS" && g[d].Name.ToUpper() != "HELP" && g[d].Name.ToUpper() != "CORONA_FILE")
                 {
                     counter += 1;
-                    menue_text9 += g[d].Name.ToString() + ",";
+                    menue_text9 += g[d].Name + ",";
                     menue_text10 += number + ",";
                     menues5(g[d].FullName, counter - 1);
                 }
-                else if (g[d].Name.ToString().ToLower() != "file" && g[d].Name.ToString().ToLower() != "pic" && g[d].Name.ToString().ToLower() != "smallpic" && g[d].Name.ToString().ToLower() != "ms" && g[d].Name.ToString().ToLower() != "help" && g[d].Name.ToString().ToLower() != "corona_file")
+                else if (g[d].Name.ToLower() != "file" && g[d].Name.ToLower() != "pic" && g[d].Name.ToLower() != "smallpic" && g[d].Name.ToLower() != "ms" && g[d].Name.ToLower() != "help" && g[d].Name.ToLower() != "corona_file")
                 {
                     counter += 1;
-                    menue_text9 += g[d].Name.ToString() + ",";
+                    menue_text9 += g[d].Name + ",";
                     menue_text10 += number + ",";
                     menues5(g[d].FullName, counter - 1);
                 }
@@ -499,17 +499,17 @@ namespace CALRALOR.Controlers
             DirectoryInfo[] g = di.GetDirectories();
             for (int d = 0; d < g.Length; d++)
             {
-                if (g[d].Name.ToString().ToUpper() != "FILE" && g[d].Name.ToString().ToUpper() != "PIC" && g[d].Name.ToString().ToUpper() != "SMALLPIC" && g[d].Name.ToString().ToUpper() != "MS" && g[d].Name.ToString().ToUpper() != "HELP" && g[d].Name.ToString().ToUpper() != "CORONA_FILE")
+                if (g[d].Name.ToUpper() != "FILE" && g[d].Name.ToUpper() != "PIC" && g[d].Name.ToUpper() != "SMALLPIC" && g[d].Name.ToUpper() != "MS" && g[d].Name.ToUpper() != "HELP" && g[d].Name.ToUpper() != "CORONA_FILE")
                 {
                     counter += 1;
-                    menue_text11 += g[d].Name.ToString() + ",";
+                    menue_text11 += g[d].Name + ",";
                     menue_text12 += number + ",";
                     menues6(g[d].FullName, counter - 1);
                 }
-                else if (g[d].Name.ToString().ToLower() != "file" && g[d].Name.ToString().ToLower() != "pic" && g[d].Name.ToString().ToLower() != "smallpic" && g[d].Name.ToString().ToLower() != "ms" && g[d].Name.ToString().ToLower() != "help" && g[d].Name.ToString().ToLower() != "corona_file")
+                else if (g[d].Name.ToLower() != "file" && g[d].Name.ToLower() != "pic" && g[d].Name.ToLower() != "smallpic" && g[d].Name.ToLower() != "ms" && g[d].Name.ToLower() != "help" && g[d].Name.ToLower() != "corona_file")
                 {
                     counter += 1;
-                    menue_text11 += g[d].Name.ToString() + ",";
+                    menue_text11 += g[d].Name + ",";
                     menue_text12 += number + ",";
                     menues6(g[d].FullName, counter - 1);
                 }
@@ -521,17 +521,17 @@ namespace CALRALOR.Controlers
             DirectoryInfo[] g = di.GetDirectories();
             for (int d = 0; d < g.Length; d++)
             {
-                if (g[d].Name.ToString().ToUpper() != "FILE" && g[d].Name.ToString().ToUpper() != "PIC" && g[d].Name.ToString().ToUpper() != "SMALLPIC" && g[d].Name.ToString().ToUpper() != "MS" && g[d].Name.ToString().ToUpper() != "HELP" && g[d].Name.ToString().ToUpper() != "CORONA_FILE")
+                if (g[d].Name.ToUpper() != "FILE" && g[d].Name.ToUpper() != "PIC" && g[d].Name.ToUpper() != "SMALLPIC" && g[d].Name.ToUpper() != "MS" && g[d].Name.ToUpper() != "HELP" && g[d].Name.ToUpper() != "CORONA_FILE")
                 {
                     counter += 1;
-                    menue_text13 += g[d].Name.ToString() + ",";
+                    menue_text13 += g[d].Name + ",";
                     menue_text14 += number + ",";
                     menues7(g[d].FullName, counter - 1);
                 }
-                else if (g[d].Name.ToString().ToLower() != "file" && g[d].Name.ToString().ToLower() != "pic" && g[d].Name.ToString().ToLower() != "smallpic" && g[d].Name.ToString().ToLower() != "ms" && g[d].Name.ToString().ToLower() != "help" && g[d].Name.ToString().ToLower() != "corona_file")
+                else if (g[d].Name.ToLower() != "file" && g[d].Name.ToLower() != "pic" && g[d].Name.ToLower() != "smallpic" && g[d].Name.ToLower() != "ms" && g[d].Name.ToLower() != "help" && g[d].Name.ToLower() != "corona_file")
                 {
                     counter += 1;
-                    menue_text13 += g[d].Name.ToString() + ",";
+                    menue_text13 += g[d].Name + ",";
                     menue_text14 += number + ",";
                     menues7(g[d].FullName, counter - 1);
                 }
@@ -549,17 +549,17 @@ namespace CALRALOR.Controlers
                 DirectoryInfo[] g = di.GetDirectories();
                 for (int d = 0; d < g.Length; d++)
                 {
-                    if (g[d].Name.ToString().ToUpper() != "FILE" && g[d].Name.ToString().ToUpper() != "PIC" && g[d].Name.ToString().ToUpper() != "SMALLPIC" && g[d].Name.ToString().ToUpper() != "MS" && g[d].Name.ToString().ToUpper() != "HELP" && g[d].Name.ToString().ToUpper() != "CORONA_FILE")
+                    if (g[d].Name.ToUpper() != "FILE" && g[d].Name.ToUpper() != "PIC" && g[d].Name.ToUpper() != "SMALLPIC" && g[d].Name.ToUpper() != "MS" && g[d].Name.ToUpper() != "HELP" && g[d].Name.ToUpper() != "CORONA_FILE")
                     {
                         counter += 1;
-                        menue_text15 += g[d].Name.ToString() + ",";
+                        menue_text15 += g[d].Name + ",";
                         menue_text16 += number + ",";
                         menues8(g[d].FullName, counter - 1);
                     }
-                    else if (g[d].Name.ToString().ToLower() != "file" && g[d].Name.ToString().ToLower() != "pic" && g[d].Name.ToString().ToLower() != "smallpic" && g[d].Name.ToString().ToLower() != "ms" && g[d].Name.ToString().ToLower() != "help" && g[d].Name.ToString().ToLower() != "corona_file")
+                    else if (g[d].Name.ToLower() != "file" && g[d].Name.ToLower() != "pic" && g[d].Name.ToLower() != "smallpic" && g[d].Name.ToLower() != "ms" && g[d].Name.ToLower() != "help" && g[d].Name.ToLower() != "corona_file")
                     {
                         counter += 1;
-                        menue_text15 += g[d].Name.ToString() + ",";
+                        menue_text15 += g[d].Name + ",";
                         menue_text16 += number + ",";
                         menues8(g[d].FullName, counter - 1);
                     }
@@ -598,7 +598,7 @@ namespace CALRALOR.Controlers
                     string value = "?";
                     for (int i = 0; i < fi_max.Length; i++)
                     {
-                        value += fi_max[i].Name.ToString() + ">" + fi_pic[i].Name.ToString() + ">" + fi_pic[i + fi_max.Length].Name.ToString() + ">?";
+                        value += fi_max[i].Name + ">" + fi_pic[i].Name + ">" + fi_pic[i + fi_max.Length].Name + ">?";
                     }
                     StreamWriter file = new StreamWriter(destination + "/items.txt");
                     file.WriteLine(value);
@@ -623,7 +623,7 @@ namespace CALRALOR.Controlers
                     string value = "?";
                     for (int i = 0; i < fi_max.Length; i++)
                     {
-                        value += fi_max[i].Name.ToString() + ">" + fi_pic[i].Name.ToString() + ">" + fi_pic[i + fi_max.Length].Name.ToString() + ">?";
+                        value += fi_max[i].Name + ">" + fi_pic[i].Name + ">" + fi_pic[i + fi_max.Length].Name + ">?";
                     }
                     try
                     {
@@ -670,13 +670,13 @@ namespace CALRALOR.Controlers
                 // An item whose zip already exists in the mirror folder is skipped, so a repeated
                 // run only packs new items. Skipped items are also left out of this folder's
                 // info.txt.
-                if (!File.Exists(destination + @"\" + path_.Remove(0, 3) + @"\" + fi[i].Name.ToString().Remove(fi[i].Name.ToString().Length - 3) + "Zip"))
+                if (!File.Exists(destination + @"\" + path_.Remove(0, 3) + @"\" + fi[i].Name.Remove(fi[i].Name.Length - 3) + "Zip"))
                 {
                     // Only the last three characters are cut, so the dot stays: "chair.max"
                     // becomes "chair.", and "mse", "txt" or "jpg" are then appended directly.
-                    string fname = fi[i].Name.ToString().Remove(fi[i].Name.ToString().Length - 3);
-                    string FOBJECT = fname + @"\" + fi[i].FullName.ToString().Remove(0, 3);
-                    Copyer.CopyFileSingle(fi[i].FullName.ToString(), destination + @"\" + FOBJECT);
+                    string fname = fi[i].Name.Remove(fi[i].Name.Length - 3);
+                    string FOBJECT = fname + @"\" + fi[i].FullName.Remove(0, 3);
+                    Copyer.CopyFileSingle(fi[i].FullName, destination + @"\" + FOBJECT);
 
                     string FOBJECTS_MSE1 = fname + @"\" + (path_ + "\\Ms\\0" + fname + "mse").Remove(0, 3);
                     Copyer.CopyFileSingle(path_ + @"\Ms\0" + fname + @"mse", destination + @"\" + FOBJECTS_MSE1);
@@ -695,8 +695,8 @@ namespace CALRALOR.Controlers
 
                     // The zip is built at the destination root and then moved into the mirror
                     // folder, which all_files has already created.
-                    ZipFile.CreateFromDirectory(destination + @"\" + fname, destination + @"\" + fi[i].Name.ToString().Remove(fi[i].Name.ToString().Length - 3) + "Zip");
-                    double size = (new FileInfo(destination + @"\" + fi[i].Name.ToString().Remove(fi[i].Name.ToString().Length - 3) + "Zip").Length / 1048576F);
+                    ZipFile.CreateFromDirectory(destination + @"\" + fname, destination + @"\" + fi[i].Name.Remove(fi[i].Name.Length - 3) + "Zip");
+                    double size = (new FileInfo(destination + @"\" + fi[i].Name.Remove(fi[i].Name.Length - 3) + "Zip").Length / 1048576F);
                     all_size += size.ToString("0.00") + ",";
 
                     try
@@ -709,7 +709,7 @@ namespace CALRALOR.Controlers
                     }
 
                     // The mirror folder path drops the drive prefix from path_, as in bgworked.
-                    File.Move(destination + @"\" + fi[i].Name.ToString().Remove(fi[i].Name.ToString().Length - 3) + "Zip", destination + @"\" + path_.Remove(0, 3) + @"\" + fi[i].Name.ToString().Remove(fi[i].Name.ToString().Length - 3) + "Zip");
+                    File.Move(destination + @"\" + fi[i].Name.Remove(fi[i].Name.Length - 3) + "Zip", destination + @"\" + path_.Remove(0, 3) + @"\" + fi[i].Name.Remove(fi[i].Name.Length - 3) + "Zip");
 
                     Copyer.CopyFileSingle(path_ + @"\SmallPic\" + fname + "jpg", destination + @"\" + path_.Remove(0, 3) + @"\" + start_index + fname + "jpg");
                     all_files += start_index + fname + "jpg,";

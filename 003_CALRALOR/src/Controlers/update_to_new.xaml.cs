@@ -1983,7 +1983,7 @@ namespace CALRALOR.Controlers
                 int c_2013 = 0;
                 for (int kk = 0; kk < max_roots.Count; kk++)
                 {
-                    if (max_roots[kk].ToString().Contains("2011") || max_roots[kk].ToString().Contains("2012") || max_roots[kk].ToString().Contains("2013"))
+                    if (max_roots[kk].Contains("2011") || max_roots[kk].Contains("2012") || max_roots[kk].Contains("2013"))
                     {
                         c_2013++;
                     }
@@ -2024,28 +2024,28 @@ namespace CALRALOR.Controlers
             for (int i = 0; i < this.obj.Length; i++)
             {
                 BW.ReportProgress(i);
-                string[] logine = obj[i].Split(new[] { '|' });
+                string[] fields = obj[i].Split(new[] { '|' });
                 del = true;
-                if (logine.Length == 8)
+                if (fields.Length == 8)
                 {
                     del = false;
                 }
-                CopyFiles(vnpluginroot + "\\VN Objects\\Objects\\" + logine[0], vnpluginroot + "\\Files\\Objects\\" + logine[1], int.Parse(logine[2]), int.Parse(logine[3]), int.Parse(logine[4]), logine[5], int.Parse(logine[6]), "\\Max",del);
+                CopyFiles(vnpluginroot + "\\VN Objects\\Objects\\" + fields[0], vnpluginroot + "\\Files\\Objects\\" + fields[1], int.Parse(fields[2]), int.Parse(fields[3]), int.Parse(fields[4]), fields[5], int.Parse(fields[6]), "\\Max",del);
                 BW.ReportProgress(i);
                 
             }
 
             for (int i = 0; i < this.delete_obj.Length; i++)
             {
-                string[] logine = delete_obj[i].Split(new[] { '|' });
-                delete_1(vnpluginroot + "\\VN Objects\\Objects\\" + logine[0], vnpluginroot + "\\Files\\Objects\\" + logine[1], int.Parse(logine[2]), int.Parse(logine[3]), int.Parse(logine[4]), logine[5], int.Parse(logine[6]), "\\Max",true);
+                string[] fields = delete_obj[i].Split(new[] { '|' });
+                delete_1(vnpluginroot + "\\VN Objects\\Objects\\" + fields[0], vnpluginroot + "\\Files\\Objects\\" + fields[1], int.Parse(fields[2]), int.Parse(fields[3]), int.Parse(fields[4]), fields[5], int.Parse(fields[6]), "\\Max",true);
             }
           
             for (int i = 0; i < this.obj.Length; i++)
             {
                 BW.ReportProgress(i);
-                string[] logine = obj[i].Split(new[] { '|' });
-                    delete_1(vnpluginroot + "\\VN Objects\\Objects\\" + logine[0], vnpluginroot + "\\Files\\Objects\\" + logine[1], int.Parse(logine[2]), int.Parse(logine[3]), int.Parse(logine[4]), logine[5], int.Parse(logine[6]), "\\Max", false);
+                string[] fields = obj[i].Split(new[] { '|' });
+                    delete_1(vnpluginroot + "\\VN Objects\\Objects\\" + fields[0], vnpluginroot + "\\Files\\Objects\\" + fields[1], int.Parse(fields[2]), int.Parse(fields[3]), int.Parse(fields[4]), fields[5], int.Parse(fields[6]), "\\Max", false);
                 BW.ReportProgress( i);
 
             }
@@ -2056,21 +2056,21 @@ namespace CALRALOR.Controlers
             for (int i = 0; i < this.Mat.Length; i++)
             {
                 BW.ReportProgress(i);
-                string[] logine = Mat[i].Split(new[] { '|' });
+                string[] fields = Mat[i].Split(new[] { '|' });
                 del = true;
-                if (logine.Length == 8)
+                if (fields.Length == 8)
                 {
                     del = false;
                 }
-                CopyFiles(vnpluginroot + "\\VN Materials\\material\\" + logine[0], vnpluginroot + "\\Files\\Materials\\" + logine[1], int.Parse(logine[2]), int.Parse(logine[3]), int.Parse(logine[4]), logine[5], int.Parse(logine[6]), "\\Mat",del );
+                CopyFiles(vnpluginroot + "\\VN Materials\\material\\" + fields[0], vnpluginroot + "\\Files\\Materials\\" + fields[1], int.Parse(fields[2]), int.Parse(fields[3]), int.Parse(fields[4]), fields[5], int.Parse(fields[6]), "\\Mat",del );
                 BW.ReportProgress(i);
             }
              
             for (int i = 0; i < this.Mat.Length; i++)
             {
                 BW.ReportProgress(i);
-                string[] logine = Mat[i].Split(new[] { '|' });
-                delete_1(vnpluginroot + "\\VN Materials\\material\\" + logine[0], vnpluginroot + "\\Files\\Materials\\" + logine[1], int.Parse(logine[2]), int.Parse(logine[3]), int.Parse(logine[4]), logine[5], int.Parse(logine[6]), "\\Mat", false);
+                string[] fields = Mat[i].Split(new[] { '|' });
+                delete_1(vnpluginroot + "\\VN Materials\\material\\" + fields[0], vnpluginroot + "\\Files\\Materials\\" + fields[1], int.Parse(fields[2]), int.Parse(fields[3]), int.Parse(fields[4]), fields[5], int.Parse(fields[6]), "\\Mat", false);
                 BW.ReportProgress(i);
             }
 
@@ -2079,8 +2079,8 @@ namespace CALRALOR.Controlers
             for (int i = 0; i < this.cad.Length; i++)
             {
                 BW.ReportProgress(i);
-                string[] logine = cad[i].Split(new[] { '|' });
-                CopyFiles_2(vnpluginroot + "\\VN PostPro\\vn\\AutoCad\\" + logine[0], vnpluginroot + "\\Files\\Autocad\\" + logine[1], int.Parse(logine[2]), int.Parse(logine[3]), int.Parse(logine[4]), logine[5], int.Parse(logine[6]), "");
+                string[] fields = cad[i].Split(new[] { '|' });
+                CopyFiles_2(vnpluginroot + "\\VN PostPro\\vn\\AutoCad\\" + fields[0], vnpluginroot + "\\Files\\Autocad\\" + fields[1], int.Parse(fields[2]), int.Parse(fields[3]), int.Parse(fields[4]), fields[5], int.Parse(fields[6]), "");
                 BW.ReportProgress(i);
             }
 
@@ -2088,16 +2088,16 @@ namespace CALRALOR.Controlers
             for (int i = 0; i < this.hdr.Length; i++)
             {
                 BW.ReportProgress(i);
-                string[] logine = hdr[i].Split(new[] { '|' });
-                CopyFiles_2(vnpluginroot + "\\VN PostPro\\vn\\HDRI\\" + logine[0], vnpluginroot + "\\Files\\HDRI\\" + logine[1], int.Parse(logine[2]), int.Parse(logine[3]), int.Parse(logine[4]), logine[5], int.Parse(logine[6]), "");
+                string[] fields = hdr[i].Split(new[] { '|' });
+                CopyFiles_2(vnpluginroot + "\\VN PostPro\\vn\\HDRI\\" + fields[0], vnpluginroot + "\\Files\\HDRI\\" + fields[1], int.Parse(fields[2]), int.Parse(fields[3]), int.Parse(fields[4]), fields[5], int.Parse(fields[6]), "");
                 BW.ReportProgress(i);
             }
             state_progress = 6;
             for (int i = 0; i < this.Background_.Length; i++)
             {
                 BW.ReportProgress(i);
-                string[] logine = Background_[i].Split(new[] { '|' });
-                CopyFiles_3(vnpluginroot + "\\VN PostPro\\vn\\Background\\" + logine[0], vnpluginroot + "\\Files\\Background\\" + logine[1], int.Parse(logine[2]), int.Parse(logine[3]), int.Parse(logine[4]), logine[5], int.Parse(logine[6]), "");
+                string[] fields = Background_[i].Split(new[] { '|' });
+                CopyFiles_3(vnpluginroot + "\\VN PostPro\\vn\\Background\\" + fields[0], vnpluginroot + "\\Files\\Background\\" + fields[1], int.Parse(fields[2]), int.Parse(fields[3]), int.Parse(fields[4]), fields[5], int.Parse(fields[6]), "");
                 BW.ReportProgress(i);
             }
 
@@ -2105,8 +2105,8 @@ namespace CALRALOR.Controlers
             for (int i = 0; i < this.Texture.Length; i++)
             {
                 BW.ReportProgress(i);
-                string[] logine = Texture[i].Split(new[] { '|' });
-                CopyFiles_3(vnpluginroot + "\\VN PostPro\\vn\\Textures\\" + logine[0], vnpluginroot + "\\Files\\Textures\\" + logine[1], int.Parse(logine[2]), int.Parse(logine[3]), int.Parse(logine[4]), logine[5], int.Parse(logine[6]), "");
+                string[] fields = Texture[i].Split(new[] { '|' });
+                CopyFiles_3(vnpluginroot + "\\VN PostPro\\vn\\Textures\\" + fields[0], vnpluginroot + "\\Files\\Textures\\" + fields[1], int.Parse(fields[2]), int.Parse(fields[3]), int.Parse(fields[4]), fields[5], int.Parse(fields[6]), "");
                 BW.ReportProgress(i);
             }
 
@@ -2114,8 +2114,8 @@ namespace CALRALOR.Controlers
             for (int i = 0; i < this.Pic.Length; i++)
             {
                 BW.ReportProgress(i);
-                string[] logine = Pic[i].Split(new[] { '|' });
-                CopyFiles_3(vnpluginroot + "\\VN PostPro\\vn\\Pictures\\" + logine[0], vnpluginroot + "\\Files\\Pictures\\" + logine[1], int.Parse(logine[2]), int.Parse(logine[3]), int.Parse(logine[4]), logine[5], int.Parse(logine[6]), "");
+                string[] fields = Pic[i].Split(new[] { '|' });
+                CopyFiles_3(vnpluginroot + "\\VN PostPro\\vn\\Pictures\\" + fields[0], vnpluginroot + "\\Files\\Pictures\\" + fields[1], int.Parse(fields[2]), int.Parse(fields[3]), int.Parse(fields[4]), fields[5], int.Parse(fields[6]), "");
                 BW.ReportProgress(i);
             }
 
